@@ -800,7 +800,7 @@ namespace JalsaTor
             return false;
         }
 
-        public void SetSpeed(float targetSpeed, MotorDirection motorDirection, bool speedWithRamp)
+        public void SetSpeed(float targetSpeed, MotorDirection motorDirection, bool speedWithRamp = false)
         {
 
             if (speedWithRamp)
@@ -916,7 +916,7 @@ namespace JalsaTor
             }
         }
 
-        public double Govenor(int target, int currentPosition, ref bool finalPositionReached, ref MotorDirection motorCondition, bool calibration)
+        public double Govenor(int target, int currentPosition, ref bool finalPositionReached, ref MotorDirection motorCondition, bool calibration = false)
         {
             double value = 0;
 

@@ -1,9 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using System.Drawing;
-using PoKeysLib;
-using GlobalUtility;
-using JalsaTor_IPC;
 using System;
 using System.Xml.Serialization;
 

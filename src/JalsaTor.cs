@@ -71,6 +71,7 @@ namespace JalsaTor
         public System.Windows.Forms.ComboBox throttleLever1ComboBox;
         public System.Windows.Forms.ComboBox throttleLever2ComboBox;
         private System.Windows.Forms.MenuStrip menuStrip1;
+        private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         public System.Windows.Forms.ComboBox reverserLever2ComboBox;

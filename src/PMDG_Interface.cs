@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using SharpDX.Multimedia;
 using System.Windows;
 using System.Windows.Forms;
-using PoKeysLib;
 
 namespace JalsaTor
 {

@@ -660,13 +660,13 @@ namespace JalsaTor
                                 // previous setting would choose the connection method.
                                 Globals.XmlConfigFile.ReadFromXML();
                                 bool connectResultOk = false;
-                                if (Globals.tcpIpConnectionSettings == Globals.TcpIpConnectionSettingsEnum.UDP_only)
+                                if (Globals.tcpIpConnectionSettings == Globals.TCP_IP_ConnectionSettings.UDP)
                                 {
                                     connectResultOk = PokeysSELDENODevice.ConnectToNetworkDevice(pokeysIpAddresses[index]);
                                 }
                                 else
                                 {
-                                    // Any setting other than UDP_only connects by serial number.
+                                    // Any setting other than UDP connects by serial number.
                                     // The UDP path connects by the discovered address.
                                     connectResultOk = PokeysSELDENODevice.ConnectToDevice((int)PokeysSELDENODevice.EthDeviceSerial[index], 2);
                                     Globals.pokeysEthernetAddress = Convert.ToString(pokeysIpAddresses[index]);

@@ -145,7 +145,7 @@ namespace JalsaTor
                     // Waits 500 ms after disconnecting before trying to reconnect.
                     System.Threading.Thread.Sleep(500);
 
-                    if (Globals.tcpIpConnectionSettings == Globals.TcpIpConnectionTypeEnum.UseUSB)
+                    if (Globals.tcpIpConnectionSettings == Globals.TCP_IP_ConnectionSettings.TCP)
                     {
                         if (PokeysSELDENODevice.ConnectToDevice(Convert.ToInt32(Globals.pokeysSerialNumber), 2))
                         {

@@ -1,0 +1,91 @@
+namespace JalsaTor
+{
+	partial class Calibration_Form
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Windows Form Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.cautionLabel = new System.Windows.Forms.Label();
+			this.dontShowAgainCheckBox = new System.Windows.Forms.CheckBox();
+			this.okButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// cautionLabel
+			// 
+			this.cautionLabel.Location = new System.Drawing.Point(12, 12);
+			this.cautionLabel.Name = "cautionLabel";
+			this.cautionLabel.Size = new System.Drawing.Size(360, 60);
+			this.cautionLabel.TabIndex = 0;
+			this.cautionLabel.Text = "Caution: the throttle quadrant calibrates now and its motorised levers will move.\r\nKeep your hands clear of the levers until the calibration is done.";
+			// 
+			// dontShowAgainCheckBox
+			// 
+			this.dontShowAgainCheckBox.AutoSize = true;
+			this.dontShowAgainCheckBox.Location = new System.Drawing.Point(15, 80);
+			this.dontShowAgainCheckBox.Name = "dontShowAgainCheckBox";
+			this.dontShowAgainCheckBox.Size = new System.Drawing.Size(180, 17);
+			this.dontShowAgainCheckBox.TabIndex = 1;
+			this.dontShowAgainCheckBox.Text = "Do not show this caution again";
+			this.dontShowAgainCheckBox.UseVisualStyleBackColor = true;
+			this.dontShowAgainCheckBox.CheckedChanged += new System.EventHandler(this.DontShowAgainCheckBox_CheckedChanged);
+			// 
+			// okButton
+			// 
+			this.okButton.Location = new System.Drawing.Point(297, 105);
+			this.okButton.Name = "okButton";
+			this.okButton.Size = new System.Drawing.Size(75, 23);
+			this.okButton.TabIndex = 2;
+			this.okButton.Text = "OK";
+			this.okButton.UseVisualStyleBackColor = true;
+			this.okButton.Click += new System.EventHandler(this.OkButton_Clicked);
+			// 
+			// Calibration_Form
+			// 
+			this.AcceptButton = this.okButton;
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(384, 140);
+			this.Controls.Add(this.okButton);
+			this.Controls.Add(this.dontShowAgainCheckBox);
+			this.Controls.Add(this.cautionLabel);
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "Calibration_Form";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = "Caution calibration";
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Calibration_FormCloses);
+			this.ResumeLayout(false);
+			this.PerformLayout();
+
+		}
+
+		#endregion
+
+		private System.Windows.Forms.Label cautionLabel;
+		private System.Windows.Forms.CheckBox dontShowAgainCheckBox;
+		private System.Windows.Forms.Button okButton;
+	}
+}
