@@ -293,7 +293,7 @@ namespace JalsaTor
         public static int amstTalkerPort = 28102;
         public static int tqNG_ListenPort = 28201;
         public static int tqNG_TalkerPort = 28202;
-        public static string multicastIp = "239.255.28.1";
+        public static string multicastIp = Environment.GetEnvironmentVariable("TQNG_MULTICAST_IP") ?? "239.255.28.1";
 
         #endregion
 

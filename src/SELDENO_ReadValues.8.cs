@@ -720,10 +720,10 @@ namespace JalsaTor
         {
             try
             {
-                // The endpoint is a subnet broadcast address on the talker port; the client is
-                // bound to that same port locally, so a second instance on this machine fails here
-                // and false is returned.
-                var tqNG_NetworkEndpoint = new IPEndPoint(IPAddress.Parse("192.168.0.255"), tqNG_TalkerPort);
+                // The endpoint is a subnet broadcast address on the talker port (the setting
+                // TQNG_TALKER_ADDRESS replaces it); the client is bound to that same port locally,
+                // so a second instance on this machine fails here and false is returned.
+                var tqNG_NetworkEndpoint = new IPEndPoint(IPAddress.Parse(Environment.GetEnvironmentVariable("TQNG_TALKER_ADDRESS") ?? "192.168.0.255"), tqNG_TalkerPort);
                 udpTqNgSender = new UdpClient(tqNG_TalkerPort);
                 IPAddress multicast = IPAddress.Parse(multicastIp);
                 udpTqNgSender.Connect(tqNG_NetworkEndpoint);

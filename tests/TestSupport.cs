@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace JalsaTor.Tests
+{
+    /// <summary>Runs a test in a fresh working directory, as the program runs in its own.</summary>
+    public class WorkDir : IDisposable
+    {
+        readonly string old = Environment.CurrentDirectory;
+        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jalsator-" + Guid.NewGuid().ToString("N"));
+
+        public WorkDir()
+        {
+            Directory.CreateDirectory(Path);
+            Environment.CurrentDirectory = Path;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = old;
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return (T)field.GetValue(owner is Type ? null : owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return method.Invoke(owner is Type ? null : owner, args);
+        }
+    }
+}
