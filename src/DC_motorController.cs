@@ -1243,6 +1243,19 @@ namespace JalsaTor
                     MotorDeactivatedStopwatch.Reset();
                 }
             }
+
+            // Reports the counts of this call to the debug window.
+            string debugText = commandedDirectionOfGovenor.ToString() + " power: " + MotorPowerPercentage.ToString() + " velocity: " + MeasuredMotorVelocity.ToString() + " distanceToGo: " + distanceToGo.ToString();
+            OnDebugValueChanged(new TQDebugEventArgs
+            {
+                instanceNumber = MotorType,
+                debugString1 = debugText,
+                debugString2 = debugText,
+                motorErrorCounter = motorErrorCounter,
+                uncommandedSpeedCounter = uncommandedSpeedCounter,
+                leverMovedByUser = motorUserControlled,
+                TimeStamp = DateTime.Now
+            });
             return motorUserControlled;
         }
 

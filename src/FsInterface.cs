@@ -186,7 +186,7 @@ namespace JalsaTor
 
                         // FSUIPC is opened only while no UDP feed is active, so the two sources
                         // are never used at the same time.
-                        if (Globals.Fsuipc.FSUIPC_Open(0, ref dwResult) && !Globals.cyrirexUDP_InterfaceActive)
+                        if ((Globals.Fsuipc.FSUIPC_Open(0, ref dwResult) || dwResult != 0) && !Globals.cyrirexUDP_InterfaceActive)     // a failed Open returns false with its code in dwResult, logged below
                         {
                             if (dwResult == 0)
                             {
@@ -335,6 +335,7 @@ namespace JalsaTor
                         args.fsType = Globals.FsEnumType.None;
                         args.TimeStamp = DateTime.Now;
                         OnFSConnected(args);
+                        frameRateOld = 0;       // the window shows 0 now, so the next link reports its rate afresh
 
                         _fsSupervisionCycleTime = 1000;// 1000 ms supervision
 
@@ -3178,6 +3179,9 @@ namespace JalsaTor
                     // within about 20 ms when idle.
                     while (doReceive_proSim737_TCP_Datagrams)
                     {
+                        // A peer that went away leaves the socket readable with nothing to read. The
+                        // throw takes the retry in the catch.
+                        if (client.Client.Poll(0, SelectMode.SelectRead) && client.Available == 0) throw new IOException("proSim737 closed the connection");
                         if (stream.CanRead && stream.DataAvailable)
                         {
                             Byte[] data = new Byte[client.ReceiveBufferSize];

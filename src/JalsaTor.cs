@@ -268,6 +268,7 @@ namespace JalsaTor
             // order in each combo box matching the order of the enum members.
             trimComboBox.SelectedIndex = (int)Globals.TrimType;
             throttleLever1ComboBox.SelectedIndex = (int)Globals.ThrottleLever1Type;
+            throttleLever2ComboBox.SelectedIndex = (int)Globals.ThrottleLever2Type;
 
 
             // Handlers are attached only after the initial control values are set. Events raised
@@ -675,7 +676,7 @@ namespace JalsaTor
                     }
                 }
 
-
+                UpdateTQStatusInfo();
             };
 
             Invoke(mi1);                                                // updates main thread
@@ -826,8 +827,7 @@ namespace JalsaTor
                             }
                         }
                         break;
-                    // Unlike throttle 1, index 2 maps to Axis here, and index 3 is not handled.
-                    case 2:
+                    case 3:     // Axis
                         Globals.ThrottleLever2Type = Globals.ControlTypeEnum.Axis;
                         break;
                 }

@@ -49,6 +49,7 @@ namespace JalsaTor
         static Timer Throttle2UpdateTimer = new Timer();
         static Timer PMDG_TrimIndicatorUpdateTimer = new Timer();
         static Timer UDP_AMSTInterfaceSendTimer = new Timer();
+        static Timer UDP_TQNGInterfaceSendTimer = new Timer();
         static Timer OffsetResetTimer = new Timer();
         static Timer ParkingBrakeBlinkTimer = new Timer();
         static Timer ReverserActivateStage2Timer = new Timer();

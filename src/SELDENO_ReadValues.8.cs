@@ -763,7 +763,6 @@ namespace JalsaTor
                 {
                     IPAddress multicast = IPAddress.Parse(multicastIp);
                     udpClient.JoinMulticastGroup(multicast);
-                    udpClient.Connect(multicast, tqNG_ListenPort);
                     File_io.WriteToLogFile("Starting PRIRATOR TQ NG interface");
                     // The loop flag is only checked after a datagram arrives, so clearing it ends
                     // the listener on the next received packet, not at once.
@@ -812,7 +811,7 @@ namespace JalsaTor
                                             lock (_tqNG_UDP_InterfaceReadSyncLock)
                                             {
                                                 udpRxDatagramFromTQ.udpRxPayload.udpRxThrottleLever1Position = ToUInt16(receivedResults.Buffer, (2 + Marshal.SizeOf(udpRxDatagramFromTQ.udpRxHeader)));
-                                                udpRxDatagramFromTQ.udpRxPayload.udpRxThrottleLever2Position = ToUInt16(receivedResults.Buffer, (2 + Marshal.SizeOf(udpRxDatagramFromTQ.udpRxPayload) + 2));
+                                                udpRxDatagramFromTQ.udpRxPayload.udpRxThrottleLever2Position = ToUInt16(receivedResults.Buffer, (2 + Marshal.SizeOf(udpRxDatagramFromTQ.udpRxHeader) + 2));
                                             }
                                             break;
 

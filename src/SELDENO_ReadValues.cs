@@ -93,12 +93,18 @@ namespace JalsaTor
             PMDG_TrimIndicatorUpdateTimer.Enabled = false;
             PMDG_TrimIndicatorUpdateTimer.AutoReset = false;
 
-            // This timer and ParkingBrakeBlinkTimer are the only periodic ones (AutoReset = true).
-            // They keep firing until Enabled is set false.
+            // This timer, the TQ NG send timer and ParkingBrakeBlinkTimer are the only periodic ones
+            // (AutoReset = true). They keep firing until Enabled is set false.
             UDP_AMSTInterfaceSendTimer.Elapsed += new ElapsedEventHandler((sender, e) => udpAMST_SendTimerTick());
             UDP_AMSTInterfaceSendTimer.Interval = 500; //msec
             UDP_AMSTInterfaceSendTimer.Enabled = false;
             UDP_AMSTInterfaceSendTimer.AutoReset = true;
+
+            // Motor commands to the TQ NG unit, as often as the poll loop runs, while its link is active.
+            UDP_TQNGInterfaceSendTimer.Elapsed += new ElapsedEventHandler((sender, e) => udpTqNgSendTimerTick());
+            UDP_TQNGInterfaceSendTimer.Interval = 40; //msec
+            UDP_TQNGInterfaceSendTimer.Enabled = false;
+            UDP_TQNGInterfaceSendTimer.AutoReset = true;
 
             //Used ALWAYS to reacquire throttle offset due to bugs in PMDG 737
             OffsetResetTimer.Elapsed += new ElapsedEventHandler((sender, e) => ResetOffsetValue(sender, e, 36886, true));

@@ -780,6 +780,7 @@ namespace JalsaTor
                         // check if the UDP Interface is at least sending data
                         if (Globals.tqNG_UDP_InterfaceActive)
                         {
+                            UDP_TQNGInterfaceSendTimer.Enabled = true;
                             // The counter is decremented once per cycle, about every 40 ms, and
                             // reset elsewhere when UDP data arrives. When it reaches 0, the
                             // interface is stopped and re-initialised.
@@ -846,6 +847,7 @@ namespace JalsaTor
                         // until the worker is cancelled.
                         Globals._seldenoInitialised = false; // call shutdown procedure.
                         UDP_AMSTInterfaceSendTimer.Enabled = false;
+                        UDP_TQNGInterfaceSendTimer.Enabled = false;
                         Globals.tqNG_UDP_InterfaceActive = false;
                         Close();
                         state = TQInterfaceEnumState.tqInterfaceInit;
