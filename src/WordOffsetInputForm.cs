@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Windows.Forms;
 
 
@@ -39,13 +38,13 @@ namespace JalsaTor
 		/// </summary>
 		private void OkButton_Clicked(object sender, EventArgs e)
 		{
-			string offsetText = offsetTextBox.Text.Trim();
-			if (offsetText.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
-			{
-				offsetText = offsetText.Substring(2);
-			}
 			int offset;
-			if (!int.TryParse(offsetText, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out offset))
+			try
+			{
+				// Base 16 takes the digits with or without "0x", as File_io reads the offsets.
+				offset = Convert.ToInt32(offsetTextBox.Text.Trim(), 16);
+			}
+			catch (Exception)
 			{
 				MessageBox.Show("The offset must be a hex number, e.g. 088C or 0x088C", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;

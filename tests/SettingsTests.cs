@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     /// <summary>
@@ -299,27 +301,6 @@ namespace JalsaTor.Tests
             };
             timer.Start();
             return timer;
-        }
-
-        static void Type(Form dialog, string textBox, string text)
-        {
-            WorkDir.Field<TextBox>(dialog, textBox).Text = text;
-        }
-
-        static void Click(Form dialog, string button)
-        {
-            WorkDir.Field<Button>(dialog, button).PerformClick();
-        }
-
-        // Joystick presses reach the dialog through BeginInvoke, so the messages are pumped.
-        static void WaitFor(Form dialog, string label, string text)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (WorkDir.Field<Label>(dialog, label).Text != text && watch.ElapsedMilliseconds < 5000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

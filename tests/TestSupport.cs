@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,6 +39,28 @@ namespace JalsaTor.Tests
             Type type = owner as Type ?? owner.GetType();
             MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             return method.Invoke(owner is Type ? null : owner, args);
+        }
+
+        public static void Type(Form dialog, string textBox, string text)
+        {
+            Field<TextBox>(dialog, textBox).Text = text;
+        }
+
+        public static void Click(Form dialog, string button)
+        {
+            Field<Button>(dialog, button).PerformClick();
+        }
+
+        // The joystick's presses reach a dialog through BeginInvoke, so the messages are pumped.
+        public static void WaitFor(Form dialog, string label, string text)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (Field<Label>(dialog, label).Text != text && watch.ElapsedMilliseconds < 5000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.Equal(text, Field<Label>(dialog, label).Text);
         }
     }
 }
