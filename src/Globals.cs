@@ -19,20 +19,14 @@ namespace JalsaTor
             ProjectMagenta
         }
 
-        public enum AddOnTypeEnum                   // order of the items in aircraftAddonComboBox, then the names used in SELDENO_ReadValues.6
+        public enum AddOnTypeEnum                   // order of the items in aircraftAddonComboBox
         {
             None,
             JetstreamProSim737,
             IFly,
             PMDG737,
             X_737,
-            IXEG737,
-            FS9,
-            FSX,
-            P3D,
-            XPlane,
-            MSFS,
-            Unknown
+            IXEG737
         }
 
         public enum FsEnumType                      // simulator codes of FSUIPC offset 0x3308

@@ -76,17 +76,17 @@ namespace JalsaTor
                                 //Sim
                                 case Globals.AvionicsTypeEnum.None:
 
-                                    // Every listed simulator add-on takes the same FSUIPC path. An
+                                    // Every add-on takes the same FSUIPC path, as for lever 1. An
                                     // add-on value not listed here falls through and writes
                                     // nothing.
                                     switch (Globals.AddOnType)
                                     {
-                                        case Globals.AddOnTypeEnum.FS9:
-                                        case Globals.AddOnTypeEnum.FSX:
-                                        case Globals.AddOnTypeEnum.P3D:
-                                        case Globals.AddOnTypeEnum.XPlane:
-                                        case Globals.AddOnTypeEnum.MSFS:
-                                        case Globals.AddOnTypeEnum.Unknown:
+                                        case Globals.AddOnTypeEnum.None:
+                                        case Globals.AddOnTypeEnum.JetstreamProSim737:
+                                        case Globals.AddOnTypeEnum.X_737:
+                                        case Globals.AddOnTypeEnum.IXEG737:
+                                        case Globals.AddOnTypeEnum.IFly:
+                                        case Globals.AddOnTypeEnum.PMDG737:
 
                                             // The autothrottle flag is copied under the
                                             // process-values lock and that lock is released before
@@ -240,12 +240,12 @@ namespace JalsaTor
 
                                     switch (Globals.AddOnType)
                                     {
-                                        case Globals.AddOnTypeEnum.FS9:
-                                        case Globals.AddOnTypeEnum.FSX:
-                                        case Globals.AddOnTypeEnum.P3D:
-                                        case Globals.AddOnTypeEnum.XPlane:
-                                        case Globals.AddOnTypeEnum.MSFS:
-                                        case Globals.AddOnTypeEnum.Unknown:
+                                        case Globals.AddOnTypeEnum.None:
+                                        case Globals.AddOnTypeEnum.JetstreamProSim737:
+                                        case Globals.AddOnTypeEnum.X_737:
+                                        case Globals.AddOnTypeEnum.IXEG737:
+                                        case Globals.AddOnTypeEnum.IFly:
+                                        case Globals.AddOnTypeEnum.PMDG737:
 
                                             lock (Globals._processValuesReadWriteSyncLock)
                                             {
@@ -405,12 +405,12 @@ namespace JalsaTor
                                 case Globals.AvionicsTypeEnum.None:
                                     switch (Globals.AddOnType)
                                     {
-                                        case Globals.AddOnTypeEnum.FS9:
-                                        case Globals.AddOnTypeEnum.FSX:
-                                        case Globals.AddOnTypeEnum.P3D:
-                                        case Globals.AddOnTypeEnum.XPlane:
-                                        case Globals.AddOnTypeEnum.MSFS:
-                                        case Globals.AddOnTypeEnum.Unknown:
+                                        case Globals.AddOnTypeEnum.None:
+                                        case Globals.AddOnTypeEnum.JetstreamProSim737:
+                                        case Globals.AddOnTypeEnum.X_737:
+                                        case Globals.AddOnTypeEnum.IXEG737:
+                                        case Globals.AddOnTypeEnum.IFly:
+                                        case Globals.AddOnTypeEnum.PMDG737:
 
                                             bool autoThrottleActive = false;
 
@@ -623,12 +623,12 @@ namespace JalsaTor
 
                                     switch (Globals.AddOnType)
                                     {
-                                        case Globals.AddOnTypeEnum.FS9:
-                                        case Globals.AddOnTypeEnum.FSX:
-                                        case Globals.AddOnTypeEnum.P3D:
-                                        case Globals.AddOnTypeEnum.XPlane:
-                                        case Globals.AddOnTypeEnum.MSFS:
-                                        case Globals.AddOnTypeEnum.Unknown:
+                                        case Globals.AddOnTypeEnum.None:
+                                        case Globals.AddOnTypeEnum.JetstreamProSim737:
+                                        case Globals.AddOnTypeEnum.X_737:
+                                        case Globals.AddOnTypeEnum.IXEG737:
+                                        case Globals.AddOnTypeEnum.IFly:
+                                        case Globals.AddOnTypeEnum.PMDG737:
 
                                             lock (Globals._processValuesReadWriteSyncLock)
                                             {
@@ -772,12 +772,12 @@ namespace JalsaTor
 
                                     switch (Globals.AddOnType)
                                     {
-                                        case Globals.AddOnTypeEnum.FS9:
-                                        case Globals.AddOnTypeEnum.FSX:
-                                        case Globals.AddOnTypeEnum.P3D:
-                                        case Globals.AddOnTypeEnum.XPlane:
-                                        case Globals.AddOnTypeEnum.MSFS:
-                                        case Globals.AddOnTypeEnum.Unknown:
+                                        case Globals.AddOnTypeEnum.None:
+                                        case Globals.AddOnTypeEnum.JetstreamProSim737:
+                                        case Globals.AddOnTypeEnum.X_737:
+                                        case Globals.AddOnTypeEnum.IXEG737:
+                                        case Globals.AddOnTypeEnum.IFly:
+                                        case Globals.AddOnTypeEnum.PMDG737:
 
                                             lock (Globals._processValuesReadWriteSyncLock)
                                             {
