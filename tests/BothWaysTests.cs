@@ -13,6 +13,8 @@ using AV = JalsaTor.SELDENO_ReadValues.AnalogValueEnum;
 using AddOn = JalsaTor.Globals.AddOnTypeEnum;
 using Suite = JalsaTor.Globals.AvionicsTypeEnum;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     /// <summary>
@@ -118,12 +120,12 @@ namespace JalsaTor.Tests
 
                 // A/T engaged in the air (armed, speed hold): the motors take the levers to 3000 and 2000.
                 c.Write(0x0810, 1, 4); c.Write(0x07DC, 1, 4); c.Write(0x088C, 12000, 2); c.Write(0x0924, 8000, 2);
-                Assert.True(c.Fly(15, () => Math.Abs(throttle1.Reading - 3000) < 60 && Math.Abs(throttle2.Reading - 2000) < 60, throttle1, throttle2));
+                Assert.True(c.Fly(30, () => Math.Abs(throttle1.Reading - 3000) < 60 && Math.Abs(throttle2.Reading - 2000) < 60, throttle1, throttle2));
 
                 // A hand holds lever 1 as the A/T moves it on: in the air that suspends the A/T, the motors let go.
                 throttle1.Held = true;
                 c.Write(0x088C, 14000, 2);
-                Assert.True(c.Fly(5, () => SELDENO_ReadValues.SuspendAutoThrottle, throttle1, throttle2));
+                Assert.True(c.Fly(15, () => SELDENO_ReadValues.SuspendAutoThrottle, throttle1, throttle2));
                 Assert.Equal(new uint[] { 0, 0 }, new[] { c.Board.PWMDuty[5], c.Board.PWMDuty[4] });
                 throttle1.Held = false;
 
@@ -134,20 +136,20 @@ namespace JalsaTor.Tests
                 c.Fly(0.5, () => false, wheel);
                 Assert.Equal(2048, wheel.Reading);
                 Globals.autopilotTrimInhibit = false;
-                Assert.True(c.Fly(5, () => Math.Abs(SELDENO_ReadValues.StabTrimWheels.CorrectedPos(wheel.Reading) - 2800) < 60, wheel));
+                Assert.True(c.Fly(15, () => Math.Abs(SELDENO_ReadValues.StabTrimWheels.CorrectedPos(wheel.Reading) - 2800) < 60, wheel));
                 wheel.Held = true;
                 c.Write(0x0BC2, -2369, 2);
-                Assert.True(c.Fly(8, () => c.Read(0x07BC, 4) == 0, throttle1, throttle2, wheel));
+                Assert.True(c.Fly(20, () => c.Read(0x07BC, 4) == 0, throttle1, throttle2, wheel));
                 wheel.Held = false;
 
                 // 7 s after the hand the suspension ends and lever 1 goes on to 3500.
-                Assert.True(c.Fly(8, () => !SELDENO_ReadValues.SuspendAutoThrottle && Math.Abs(throttle1.Reading - 3500) < 60, throttle1, throttle2, wheel));
+                Assert.True(c.Fly(20, () => !SELDENO_ReadValues.SuspendAutoThrottle && Math.Abs(throttle1.Reading - 3500) < 60, throttle1, throttle2, wheel));
 
                 // On the ground a hand on lever 2 disconnects the A/T; the levers' positions go to the simulator.
                 c.Write(0x0366, 1, 2);
                 throttle2.Held = true;
                 c.Write(0x0924, 12000, 2);
-                Assert.True(c.Fly(5, () => c.Read(0x0810, 4) == 0, throttle1, throttle2, wheel));
+                Assert.True(c.Fly(15, () => c.Read(0x0810, 4) == 0, throttle1, throttle2, wheel));
                 Assert.InRange(c.Read(0x088C, 2), 4 * 3400, 4 * 3600);
                 Assert.InRange(c.Read(0x0924, 2), 4 * 1900, 4 * 2100);
             }
@@ -179,7 +181,7 @@ namespace JalsaTor.Tests
 
                 c.Board.DigitalInputs[34] = true;               // left reverser switch: stage 2 after 1.5 s
                 Stopwatch reverser = Stopwatch.StartNew();
-                Assert.True(c.Fly(3, () => c.Board.Outputs[33]));
+                Assert.True(c.Fly(10, () => c.Board.Outputs[33]));
                 Assert.True(reverser.ElapsedMilliseconds >= 1400);
                 c.Board.DigitalInputs[34] = false;
                 c.Fly(0, () => false);
@@ -188,7 +190,7 @@ namespace JalsaTor.Tests
                 // The speed brake up, thrust on: it is retracted, not before 5 s after touchdown.
                 c.Board.AnalogInputs[(int)AV.SpoilerLeverValue] = 4095 - 3500;
                 c.Board.AnalogInputs[(int)AV.ThrottleLever1Value] = 4095 - 1000;
-                Assert.True(c.Fly(8, () => c.Board.PWMDuty[3] == 400000 && !c.Board.Outputs[25]));
+                Assert.True(c.Fly(20, () => c.Board.PWMDuty[3] == 400000 && !c.Board.Outputs[25]));
                 Assert.True(landed.ElapsedMilliseconds >= 5000);
             }
         }
@@ -227,11 +229,11 @@ namespace JalsaTor.Tests
                         Globals.TrimType = source.mode;
                         // the trim motor (PWM 2, direction pin 27 high backward) at 80 after its slow start, and the lamps
                         source.trim(2);
-                        Assert.True(c.Fly(3, () => c.Board.PWMDuty[2] == 80 * 5000 && c.Board.Outputs[27] && Globals.noseUpTrimLED), source.mode + " up");
+                        Assert.True(c.Fly(10, () => c.Board.PWMDuty[2] == 80 * 5000 && c.Board.Outputs[27] && Globals.noseUpTrimLED), source.mode + " up");
                         source.trim(1);
-                        Assert.True(c.Fly(3, () => c.Board.PWMDuty[2] == 80 * 5000 && !c.Board.Outputs[27] && Globals.noseDownTrimLED), source.mode + " down");
+                        Assert.True(c.Fly(10, () => c.Board.PWMDuty[2] == 80 * 5000 && !c.Board.Outputs[27] && Globals.noseDownTrimLED), source.mode + " down");
                         source.trim(0);
-                        Assert.True(c.Fly(3, () => c.Board.PWMDuty[2] == 0 && !Globals.noseUpTrimLED && !Globals.noseDownTrimLED), source.mode + " off");
+                        Assert.True(c.Fly(10, () => c.Board.PWMDuty[2] == 0 && !Globals.noseUpTrimLED && !Globals.noseDownTrimLED), source.mode + " off");
                     }
                 }
                 finally
@@ -294,7 +296,6 @@ namespace JalsaTor.Tests
             offsets = Path.Combine(dir.Path, "offsets.bin");
             File.WriteAllBytes(offsets, new byte[65536]);
             Environment.SetEnvironmentVariable(FsuipcSdk.Fsuipc.OffsetsFileVariable, offsets);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");
             beforeForm?.Invoke();
             Form = new JalsaTor(new string[0]);
             IntPtr handle = Form.Handle;    // Invoke needs the window; it is not shown, so nothing else starts

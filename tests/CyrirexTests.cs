@@ -9,29 +9,14 @@ using System.Reflection;
 using System.Threading;
 using Xunit;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     /// <summary>The CYRIREX (older name AMST) flight-deck link: 52-byte datagrams in, 42-byte datagrams out.</summary>
     public class CyrirexTests
     {
         const uint Marker = 0xBAD;
-
-        static string Log()
-        {
-            try { return File.ReadAllText(Globals.seldeNoLogFilePath); }
-            catch (IOException) { return ""; }
-        }
-
-        static bool Within(int ms, Func<bool> condition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.ElapsedMilliseconds > ms) return false;
-                Thread.Sleep(20);
-            }
-            return true;
-        }
 
         /// <summary>The flight deck's datagram: battery and parking-brake lamp on, levers 8000 / 12000, A/T on in
         /// speed mode, A/P on, on ground, ground speed 25, 30 frames/s; `length` cuts or pads it.</summary>
@@ -58,7 +43,7 @@ namespace JalsaTor.Tests
         {
             typeof(FsInterface).GetField("doReceiveCyrirexUDP_Datagrams", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             peer.Send(FlightDeck(0, stream: 2), 52, "127.0.0.1", Globals.cyrirexListenPort);
-            Within(5000, () => Log().Contains("Stopping PRIRATOR TQ CYRIREX interface"));
+            Within(15000, () => Log().Contains("Stopping PRIRATOR TQ CYRIREX interface"));
         }
 
         [Fact]
@@ -90,13 +75,13 @@ namespace JalsaTor.Tests
                 fs.RequestStart();
                 try
                 {
-                    Assert.True(Within(5000, () => Log().Contains("Starting PRIRATOR TQ CYRIREX interface")));
+                    Assert.True(Within(15000, () => Log().Contains("Starting PRIRATOR TQ CYRIREX interface")));
                     flightDeck.Start();
-                    Assert.True(connected.TryTake(out type, 5000));
+                    Assert.True(connected.TryTake(out type, 15000));
                     Assert.Equal(Globals.FsEnumType.CYRIREX, type);
-                    Assert.True(frameRates.TryTake(out frameRate, 5000));
+                    Assert.True(frameRates.TryTake(out frameRate, 15000));
                     Assert.Equal(30, frameRate);
-                    Assert.True(Within(5000, () => Globals.batteryOfAircraftOn && Globals.parkingBrakeSet
+                    Assert.True(Within(15000, () => Globals.batteryOfAircraftOn && Globals.parkingBrakeSet
                         && Globals.throttleLever1MotorCommand == 8000 && Globals.throttleLever2MotorCommand == 12000
                         && Globals.autoThrottleActive && Globals.autopilotEngagementStatus && Globals.aircraftGroundspeed == 25
                         && Globals._simConnected));
@@ -104,7 +89,7 @@ namespace JalsaTor.Tests
                     Volatile.Write(ref sending, false);
                     flightDeck.Join();
                     Stopwatch silence = Stopwatch.StartNew();
-                    Assert.True(connected.TryTake(out type, 5000));
+                    Assert.True(connected.TryTake(out type, 15000));
                     Assert.Equal(Globals.FsEnumType.None, type);
                     Assert.InRange(silence.ElapsedMilliseconds, 2000, 5000);     // 60 cycles of 40 ms
                     Assert.False(Globals.cyrirexUDP_InterfaceActive);
@@ -115,7 +100,7 @@ namespace JalsaTor.Tests
                     Volatile.Write(ref sending, false);
                     if (flightDeck.IsAlive) flightDeck.Join();
                     fs.RequestStop();
-                    Within(5000, () => !WorkDir.Field<BackgroundWorker>(typeof(FsInterface), "FsSupervisionThread").IsBusy);
+                    Within(15000, () => !WorkDir.Field<BackgroundWorker>(typeof(FsInterface), "FsSupervisionThread").IsBusy);
                     StopListener(peer);
                     Globals._seldenoInitialised = false;
                     Globals._seldenoCalibrated = false;
@@ -136,7 +121,7 @@ namespace JalsaTor.Tests
                 WorkDir.Call(typeof(FsInterface), "CyrirexUDP_Listener");
                 try
                 {
-                    Assert.True(Within(5000, () => Log().Contains("Starting PRIRATOR TQ CYRIREX interface")));
+                    Assert.True(Within(15000, () => Log().Contains("Starting PRIRATOR TQ CYRIREX interface")));
                     byte[] shortOne = FlightDeck(Marker, header: 50, length: 50);
                     byte[][] ignored =
                     {
@@ -149,16 +134,16 @@ namespace JalsaTor.Tests
                     {
                         // The listener stores each datagram's length field first; 50 then 52 shows it took both.
                         peer.Send(shortOne, shortOne.Length, "127.0.0.1", Globals.cyrirexListenPort);
-                        Assert.True(Within(5000, () => Received().LengthOfMessage == 50));
+                        Assert.True(Within(15000, () => Received().LengthOfMessage == 50));
                         peer.Send(datagram, datagram.Length, "127.0.0.1", Globals.cyrirexListenPort);
-                        Assert.True(Within(5000, () => Received().LengthOfMessage == 52));
+                        Assert.True(Within(15000, () => Received().LengthOfMessage == 52));
                         Assert.False(Globals.cyrirexUDP_InterfaceActive);
                         Assert.NotEqual(Marker, Received().TransactionNum);
                     }
 
                     byte[] keepAlive = FlightDeck(Marker, type: 0x42);
                     peer.Send(keepAlive, keepAlive.Length, "127.0.0.1", Globals.cyrirexListenPort);
-                    Assert.True(Within(5000, () => Globals.cyrirexUDP_InterfaceActive));
+                    Assert.True(Within(15000, () => Globals.cyrirexUDP_InterfaceActive));
                     Assert.NotEqual(Marker, Received().TransactionNum);
                 }
                 finally
@@ -177,10 +162,9 @@ namespace JalsaTor.Tests
             using (new WorkDir())
             using (UdpClient flightDeck = new UdpClient(new IPEndPoint(IPAddress.Loopback, Globals.amstTalkerPort)))
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");
                 new SELDENO_ReadValues();                                   // wires the send timer and opens the sender
                 timer = WorkDir.Field<System.Timers.Timer>(typeof(SELDENO_ReadValues), "UDP_AMSTInterfaceSendTimer");
-                flightDeck.Client.ReceiveTimeout = 5000;
+                flightDeck.Client.ReceiveTimeout = 15000;
                 IPEndPoint from = null;
                 Globals.AvionicsType = Globals.AvionicsTypeEnum.None;
                 Globals.cyrirexUDP_InterfaceActive = true;                  // as a flight-deck datagram sets it

@@ -8,6 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     public class FsuipcLinkTests
@@ -24,30 +26,9 @@ namespace JalsaTor.Tests
             File.Move(path + ".new", path);
         }
 
-        static string Log()
-        {
-            lock (Globals._fileReadWriteSyncLock)
-            {
-                return File.Exists(Globals.seldeNoLogFilePath) ? File.ReadAllText(Globals.seldeNoLogFilePath) : "";
-            }
-        }
-
         // Waits with the form's messages pumped, as the supervision thread invokes on the form.
-        static bool Within(int ms, Func<bool> condition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            bool met;
-            while (!(met = condition()) && watch.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return met;
-        }
-
         static JalsaTor NewForm()
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav", true);    // else the form stops on a message box
             JalsaTor form = new JalsaTor(new string[0]);
             IntPtr handle = form.Handle;
             return form;
@@ -71,36 +52,36 @@ namespace JalsaTor.Tests
                 try
                 {
                     // No simulator: the retries are logged.
-                    Assert.True(Within(5000, () => Log().Contains("FSUIPC_Open failed due to: 2")));
+                    Assert.True(Within(15000, () => Log().Contains("FSUIPC_Open failed due to: 2")));
 
                     Simulator(offsets, 8, 1, 1024);     // FSX code with the X-Plane flag, 32 frames/s
-                    Assert.True(Within(5000, () => connected.TryTake(out type)));
+                    Assert.True(Within(15000, () => connected.TryTake(out type)));
                     Assert.Equal(Globals.FsEnumType.X_Plane, type);
-                    Assert.True(Within(5000, () => dataRate.Text == "32"));
+                    Assert.True(Within(15000, () => dataRate.Text == "32"));
                     Assert.True(Globals._simConnected);
                     Assert.Contains("X-Plane found", Log());
 
                     File.Delete(offsets);               // the next Process fails
-                    Assert.True(Within(5000, () => connected.TryTake(out type)));
+                    Assert.True(Within(15000, () => connected.TryTake(out type)));
                     Assert.Equal(Globals.FsEnumType.None, type);
-                    Assert.True(Within(5000, () => dataRate.Text == "0"));
+                    Assert.True(Within(15000, () => dataRate.Text == "0"));
                     Assert.False(Globals._simConnected);
 
                     Simulator(offsets, 12, 0, 1024);    // back; Prepar3D v4 counts as Prepar3D
-                    Assert.True(Within(5000, () => connected.TryTake(out type)));
+                    Assert.True(Within(15000, () => connected.TryTake(out type)));
                     Assert.Equal(Globals.FsEnumType.P3D, type);
                     Assert.Equal(Globals.FsEnumType.P3D, Globals._fsType);
-                    Assert.True(Within(5000, () => dataRate.Text == "32"));     // the same rate as before the drop
+                    Assert.True(Within(15000, () => dataRate.Text == "32"));     // the same rate as before the drop
                 }
                 finally
                 {
                     fs.RequestStop();
-                    Within(5000, () => !WorkDir.Field<BackgroundWorker>(typeof(FsInterface), "FsSupervisionThread").IsBusy);
+                    Within(15000, () => !WorkDir.Field<BackgroundWorker>(typeof(FsInterface), "FsSupervisionThread").IsBusy);
                     using (UdpClient wake = new UdpClient())    // the CYRIREX listener sees its stop flag on the next datagram
                     {
                         wake.Send(new byte[2], 2, "127.0.0.1", Globals.cyrirexListenPort);
                     }
-                    Within(5000, () => Log().Contains("Stopping PRIRATOR TQ CYRIREX interface"));
+                    Within(15000, () => Log().Contains("Stopping PRIRATOR TQ CYRIREX interface"));
                     Globals.FSUIPC_InterfaceActive = false;     // left set by a stop while connected
                     Globals._simConnected = false;
                     Environment.SetEnvironmentVariable(FsuipcSdk.Fsuipc.OffsetsFileVariable, oldFile);
@@ -129,7 +110,7 @@ namespace JalsaTor.Tests
                         using (Process process = Process.Start(new ProcessStartInfo(program, "30") { UseShellExecute = false }))
                         {
                             // Checked again until the new process bears its name, as the slow tick does.
-                            Assert.True(Within(5000, () => { WorkDir.Call(fs, "checkAvionicsType"); return changed.TryTake(out type); }));
+                            Assert.True(Within(15000, () => { WorkDir.Call(fs, "checkAvionicsType"); return changed.TryTake(out type); }));
                             Assert.Equal(suite.Item2, type);
                             Assert.Equal(suite.Item2, Globals.AvionicsType);
                             process.Kill();

@@ -9,6 +9,8 @@ using PoKeysDevice_DLL;
 using Xunit;
 using AV = JalsaTor.SELDENO_ReadValues.AnalogValueEnum;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     /// <summary>
@@ -194,7 +196,6 @@ namespace JalsaTor.Tests
             using (new WorkDir())
             using (new GlobalsKept())
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");
                 using (JalsaTor form = new JalsaTor(new string[0]))
                 {
                     IntPtr handle = form.Handle;    // Invoke needs the window; it is not shown, so nothing else starts

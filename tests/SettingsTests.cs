@@ -247,8 +247,6 @@ namespace JalsaTor.Tests
         // The main window as the program makes it, not shown, so nothing it starts on Shown runs.
         static JalsaTor Start()
         {
-            if (!File.Exists("737_Trim.wav"))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");
             return new JalsaTor(new string[0]);
         }
 
@@ -256,11 +254,6 @@ namespace JalsaTor.Tests
         {
             XElement settings = XDocument.Load("SELDENO_CONFIG.xml").Root;
             return names.Select(name => settings.Attribute(name).Value).ToArray();
-        }
-
-        static string Log()
-        {
-            return File.ReadAllText("SELDENO_LOG.txt");
         }
 
         static string[] TrimLabels(JalsaTor form)

@@ -3,6 +3,8 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     public class StartTests
@@ -13,7 +15,6 @@ namespace JalsaTor.Tests
             using (new WorkDir())
             using (new GlobalsKept())
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");
                 Globals.AddOnType = Globals.AddOnTypeEnum.PMDG737;
                 Globals.trimSpeedValue = 80;
                 Globals.autopilotTrimInhibit = true;

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using PoKeysDevice_DLL;
 using Xunit;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     public class StatusPanelTests
@@ -14,7 +16,6 @@ namespace JalsaTor.Tests
         {
             using (new WorkDir())
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");    // else the form stops on a message box
                 using (JalsaTor form = new JalsaTor(new string[0]))
                 {
                     IntPtr handle = form.Handle;    // the tick invokes on the form's thread

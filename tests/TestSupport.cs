@@ -10,7 +10,7 @@ using Xunit;
 
 namespace JalsaTor.Tests
 {
-    /// <summary>Runs a test in a fresh working directory, as the program runs in its own.</summary>
+    /// <summary>Runs a test in a fresh working directory holding 737_Trim.wav, as the program runs in its own.</summary>
     public class WorkDir : IDisposable
     {
         readonly string old = Environment.CurrentDirectory;
@@ -20,6 +20,27 @@ namespace JalsaTor.Tests
         {
             Directory.CreateDirectory(Path);
             Environment.CurrentDirectory = Path;
+            File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");    // else a form stops on a message box
+        }
+
+        public static string Log()
+        {
+            lock (Globals._fileReadWriteSyncLock)
+            {
+                return File.Exists(Globals.seldeNoLogFilePath) ? File.ReadAllText(Globals.seldeNoLogFilePath) : "";
+            }
+        }
+
+        public static bool Within(int ms, Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            bool met;
+            while (!(met = condition()) && watch.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return met;
         }
 
         public void Dispose()

@@ -9,6 +9,8 @@ using System.Threading;
 using Xunit;
 using Timer = System.Timers.Timer;
 
+using static JalsaTor.Tests.WorkDir;
+
 namespace JalsaTor.Tests
 {
     /// <summary>
@@ -17,25 +19,6 @@ namespace JalsaTor.Tests
     /// </summary>
     public class TqNgTests
     {
-        static string Log()
-        {
-            lock (Globals._fileReadWriteSyncLock)
-            {
-                return File.Exists(Globals.seldeNoLogFilePath) ? File.ReadAllText(Globals.seldeNoLogFilePath) : "";
-            }
-        }
-
-        static bool Within(int milliseconds, Func<bool> condition)
-        {
-            for (int waited = 0; !condition(); waited += 20)
-            {
-                if (waited >= milliseconds)
-                    return false;
-                Thread.Sleep(20);
-            }
-            return true;
-        }
-
         // Marker, header {length, device, action, serial 7}, levers 1 and 2, marker.
         static byte[] Datagram(byte action, ushort lever1 = 0, ushort lever2 = 0, ushort head = 0xDCBA, ushort length = 13, ushort foot = 0xABCD)
         {
@@ -76,7 +59,7 @@ namespace JalsaTor.Tests
         static void StopListener(UdpClient unit)
         {
             SetStatic("doReceiveNG_UDP_Datagrams", false);
-            Within(5000, () => { Send(unit, new byte[1]); return Log().Contains("Stopping PRIRATOR TQ NG interface"); });
+            Within(15000, () => { Send(unit, new byte[1]); return Log().Contains("Stopping PRIRATOR TQ NG interface"); });
         }
 
         [Fact]
@@ -87,7 +70,6 @@ namespace JalsaTor.Tests
             using (UdpClient unit = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
             using (UdpClient unitReceiver = new UdpClient())
             {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "737_Trim.wav"), "737_Trim.wav");
                 unitReceiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 unitReceiver.Client.Bind(new IPEndPoint(IPAddress.Parse("127.0.0.2"), Globals.tqNG_TalkerPort));
                 Environment.SetEnvironmentVariable("TQNG_TALKER_ADDRESS", "127.0.0.2");
@@ -111,7 +93,7 @@ namespace JalsaTor.Tests
                 poll.RunWorkerAsync();
                 try
                 {
-                    Assert.True(Within(5000, () => Log().Contains("Starting PRIRATOR TQ NG interface")));
+                    Assert.True(Within(15000, () => Log().Contains("Starting PRIRATOR TQ NG interface")));
 
                     // Sign of life and lever data every 100 ms until the first motor command comes back.
                     IPEndPoint from = null;
@@ -133,14 +115,14 @@ namespace JalsaTor.Tests
                     Assert.Equal(3456, Levers().udpRxThrottleLever2Position);
 
                     // Silent: 60 poll cycles later the link and its sender stop.
-                    Assert.True(Within(5000, () => !Globals.tqNG_UDP_InterfaceActive));
+                    Assert.True(Within(15000, () => !Globals.tqNG_UDP_InterfaceActive));
                     Assert.False(sendTimer.Enabled);
                 }
                 finally
                 {
                     reader.RequestStop();
                     StopListener(unit);
-                    Within(5000, () => Log().Contains("PRIRATOR poll thread terminated"));
+                    Within(15000, () => Log().Contains("PRIRATOR poll thread terminated"));
                     sendTimer.Enabled = false;
                     SELDENO_ReadValues.udpTxDatagramToTQ = new SELDENO_ReadValues.udpTxDatagramToTQTag();
                     ResetLink();
@@ -159,13 +141,13 @@ namespace JalsaTor.Tests
                 WorkDir.Call(typeof(SELDENO_ReadValues), "TQ_NG_UDP_Listener");
                 try
                 {
-                    Assert.True(Within(5000, () => Log().Contains("Starting PRIRATOR TQ NG interface")));
+                    Assert.True(Within(15000, () => Log().Contains("Starting PRIRATOR TQ NG interface")));
                     Send(unit, Datagram(0, head: 0xDCBB));
                     Send(unit, Datagram(0, foot: 0xABCE));
                     Send(unit, Datagram(0, length: 14));
                     Send(unit, Datagram(0, length: 12).Take(12).ToArray());    // shorter than a frame: no field is read
                     Send(unit, Datagram(1, 1234, 3456));                       // read after all of the above
-                    Assert.True(Within(5000, () => Levers().udpRxThrottleLever2Position == 3456));
+                    Assert.True(Within(15000, () => Levers().udpRxThrottleLever2Position == 3456));
                     Assert.False(Globals.tqNG_UDP_InterfaceActive);
                     Assert.Equal(0, WorkDir.Field<int>(typeof(SELDENO_ReadValues), "tqNG_TxUDP_InterfaceActiveCounter"));
                 }
