@@ -130,7 +130,9 @@ namespace JalsaTor.Tests
                 throttle1.Held = false;
 
                 // A/P engaged: the wheel stays while trim is inhibited, then follows the simulator's trim to 2800; held
-                // as the trim moves on, it disconnects the A/P (0x07BC written 0).
+                // as the trim moves on, it disconnects the A/P (0x07BC written 0). The stab trim autopilot switch is
+                // put to normal (input 9 on): in cutout the poll disconnects the A/P each pass.
+                c.Board.DigitalInputs[9] = true;
                 c.Write(0x07BC, 1, 4); c.Write(0x0BC2, 3237, 2);
                 Globals.autopilotTrimInhibit = true;
                 c.Fly(0.5, () => false, wheel);
