@@ -186,7 +186,7 @@ namespace JalsaTor
 
                         // FSUIPC is opened only while no UDP feed is active, so the two sources
                         // are never used at the same time.
-                        if ((Globals.Fsuipc.FSUIPC_Open(0, ref dwResult) || dwResult != 0) && !Globals.cyrirexUDP_InterfaceActive)     // a failed Open returns false with its code in dwResult, logged below
+                        if (Globals.Fsuipc.FSUIPC_Open(0, ref dwResult) && !Globals.cyrirexUDP_InterfaceActive)
                         {
                             if (dwResult == 0)
                             {

@@ -117,7 +117,7 @@ namespace JalsaTor
                                         }
                                         else
                                         {
-                                            Globals.Fsuipc.FSUIPC_Write(0x0BC4, 1, ref dwRetval, ref dwErr);  //Write 01 to offset 0x0BC4
+                                            Globals.Fsuipc.FSUIPC_Write(0x0BCC, 1, ref dwRetval, ref dwErr);  //Write 01 to offset 0x0BCC, spoilers armed
                                         }
                                     }
 
@@ -149,8 +149,8 @@ namespace JalsaTor
                                         }
                                         else
                                         {
-                                            Globals.Fsuipc.FSUIPC_Write(0x0BC4, 0, ref dwRetval, ref dwErr);  //Write 00 to offset 0x0BC4
-                                            Globals.Fsuipc.FSUIPC_Write(0x0bc8, speedBrakeSpeed, ref dwRetval, ref dwErr);  // write the analog value constructed above
+                                            Globals.Fsuipc.FSUIPC_Write(0x0BCC, 0, ref dwRetval, ref dwErr);  //Write 00 to offset 0x0BCC, spoilers not armed
+                                            Globals.Fsuipc.FSUIPC_Write(0x0BD0, speedBrakeSpeed, ref dwRetval, ref dwErr);  // write the analog value constructed above to the spoiler control 0x0BD0
                                         }
                                     }
                                     // One Process call flushes all the writes queued in this
@@ -162,7 +162,7 @@ namespace JalsaTor
                             case Globals.AddOnTypeEnum.PMDG737:
                                 lock (Globals._fsuipcReadWriteSyncLock)
                                 {
-                                    if (Globals.Fsuipc.FSUIPC_Write(0x0BC8, speedBrakeSpeed, ref dwRetval, ref dwErr)) Globals.Fsuipc.FSUIPC_Process(ref dwErr);
+                                    if (Globals.Fsuipc.FSUIPC_Write(0x0BD0, speedBrakeSpeed, ref dwRetval, ref dwErr)) Globals.Fsuipc.FSUIPC_Process(ref dwErr);
                                 }
                                 // PMDG events are sent only when the state changes, except in the
                                 // normal band. There the event is repeated on every call so the
@@ -262,7 +262,7 @@ namespace JalsaTor
                 case Globals.AvionicsTypeEnum.ProjectMagenta:
                     lock (Globals._fsuipcReadWriteSyncLock)
                     {
-                        if (Globals.Fsuipc.FSUIPC_Write(0x0BC8, speedBrakeSpeed, ref dwRetval, ref dwErr)) Globals.Fsuipc.FSUIPC_Process(ref dwErr);
+                        if (Globals.Fsuipc.FSUIPC_Write(0x0BD0, speedBrakeSpeed, ref dwRetval, ref dwErr)) Globals.Fsuipc.FSUIPC_Process(ref dwErr);
                     }
                     break;
             }

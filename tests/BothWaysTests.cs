@@ -60,7 +60,7 @@ namespace JalsaTor.Tests
             // Suite, add-on, flight deck link, lever type Offset (user offsets 0x66C0, 0x66C2); what the simulator
             // got at each step (offsets and datagram fields that changed, ProSim737 lines sent).
             const string Levers = "throttles: 88C=4000 924=4000 | idle: 88C=0 924=0 | reversers: 88C=-3000 924=-3000 | stowed: 88C=0 924=0 | ";
-            const string Brakes = "armed: BC4=1 | up: BC4=0 BC8=14000 | down: BC8=0 | ", Brakes8 = "armed: BC8=4800 | up: BC8=14000 | down: BC8=0 | ";
+            const string Brakes = "armed: BCC=1 | up: BCC=0 BD0=14000 | down: BD0=0 | ", Brakes8 = "armed: BD0=4800 | up: BD0=14000 | down: BD0=0 | ";
             const string Switches = "brake: BC8=32767 | toga: 80C=1 7DC=1 7E4=1 | a/t off: 80C=0 7DC=0 7E4=0 810=0 | cut-off: 890=0 928=0";
             var cases = new (Suite suite, AddOn addOn, bool deck, bool offsets, string got)[]
             {
@@ -91,6 +91,17 @@ namespace JalsaTor.Tests
                     c.Got();
                     List<string> got = Hand.Select(step => { step.hand(c.Board); c.Poll(); return step.step + ": " + c.Got(); }).ToList();
                     Assert.Equal(test.suite + " " + test.addOn + " " + test.got, test.suite + " " + test.addOn + " " + string.Join(" | ", got.Where(sent => !sent.EndsWith(": "))));
+                }
+
+                // The parking brake set, then the speed brake moved: the brake offset and its lamp stay as the switch set them.
+                c.Rest();
+                c.Tick();       // the lamp off: it is written on a change
+                Globals.AvionicsType = Suite.None; Globals.AddOnType = AddOn.None; Globals.ThrottleLever1Type = Globals.ThrottleLever2Type = Globals.ControlTypeEnum.Auto;
+                Globals.cyrirexUDP_InterfaceActive = Globals.aircraftEngergizingStateInfluencesPB_Light = false;
+                foreach (string name in new[] { "brake", "armed", "up", "down" })
+                {
+                    Hand.First(step => step.step == name).hand(c.Board); c.Poll(); c.Tick();
+                    Assert.True(c.Read(0x0BC8, 2) == 32767 && c.Board.Outputs[36], name);
                 }
             }
         }
@@ -388,7 +399,7 @@ namespace JalsaTor.Tests
         static readonly (int offset, int size)[] Watched =
         {
             (0x088C, 2), (0x0924, 2), (0x52FA, 2), (0x52FC, 2), (0x52DA, 2), (0x52DC, 2), (0x66C0, 2), (0x66C2, 2),
-            (0x0BC4, 4), (0x0BC8, 4), (0x0BDC, 4), (0x0BB0, 2), (0x080C, 4), (0x07DC, 4), (0x07E4, 4), (0x0810, 4),
+            (0x0BC4, 4), (0x0BC8, 4), (0x0BCC, 4), (0x0BD0, 4), (0x0BDC, 4), (0x0BB0, 2), (0x080C, 4), (0x07DC, 4), (0x07E4, 4), (0x0810, 4),
             (0x0890, 2), (0x0928, 2), (0x561A, 1), (0x53FE, 4), (0x050A, 2), (0x9400, 2),
         };
 

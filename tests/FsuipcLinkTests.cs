@@ -51,8 +51,9 @@ namespace JalsaTor.Tests
                 fs.RequestStart();
                 try
                 {
-                    // No simulator: the retries are logged.
-                    Assert.True(Within(15000, () => Log().Contains("FSUIPC_Open failed due to: 2")));
+                    // No simulator: none is reported connected, and the retries write nothing to the log.
+                    Assert.False(Within(3000, () => connected.Count > 0 || Globals._simConnected));
+                    Assert.DoesNotContain("FSUIPC_Open failed", Log());
 
                     Simulator(offsets, 8, 1, 1024);     // FSX code with the X-Plane flag, 32 frames/s
                     Assert.True(Within(15000, () => connected.TryTake(out type)));
