@@ -106,10 +106,10 @@ namespace JalsaTor
                                 //Wait until we have pressed OK and the result is ready
                                 buttonWindow.ShowDialog();
 
-                                // The Button choice is kept only when more than one joystick
-                                // descriptor is listed; with one or none the mode falls back to
-                                // Auto whatever buttons were pressed in the dialog.
-                                if (JoystickInterface.JoystickDescriptorList.Count > 1)
+                                // The Button choice is kept when at least one joystick is
+                                // listed; with none the mode falls back to Auto whatever
+                                // buttons were pressed in the dialog.
+                                if (JoystickInterface.JoystickDescriptorList.Count > 0)
                                 {
                                     trimResultLabel.Visible = true;
                                     trimUpInputValueLabel.Visible = true;

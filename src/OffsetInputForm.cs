@@ -53,12 +53,11 @@ namespace JalsaTor
 		}
 
 		/// <summary>
-		/// An offset of 0 makes the caller fall back to Auto. The dialog has no control box, so
-		/// Cancel (or Esc) is the only other way out.
+		/// Cancel leaves the offset and values in force, which the caller then shows and saves.
+		/// The dialog has no control box, so Cancel (or Esc) is the only other way out.
 		/// </summary>
 		private void CancelButton_Clicked(object sender, EventArgs e)
 		{
-			Globals.trimOffset = 0;
 			DialogResult = DialogResult.Cancel;
 		}
 	}

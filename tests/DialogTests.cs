@@ -38,7 +38,7 @@ namespace JalsaTor.Tests
         }
 
         [Fact]
-        public void TrimOffsetDialogStoresHexOffsetAndValuesRefusesBadInputCancelClears()
+        public void TrimOffsetDialogStoresHexOffsetAndValuesRefusesBadInputCancelKeeps()
         {
             using (new WorkDir())
             using (new GlobalsKept())
@@ -69,9 +69,13 @@ namespace JalsaTor.Tests
 
                 using (OffsetInputForm dialog = new OffsetInputForm("", "Offset Input for trim", "Globals.trimOffset"))
                 {
-                    Assert.Equal(DialogResult.Cancel, Drive(dialog, () => Click(dialog, "cancelButton")));
+                    Assert.Equal(DialogResult.Cancel, Drive(dialog, () =>
+                    {
+                        Type(dialog, "offsetTextBox", "0");
+                        Click(dialog, "cancelButton");
+                    }));
                 }
-                Assert.Equal(0, Globals.trimOffset);
+                Assert.Equal(new[] { 0x66C0, 255, 4 }, new[] { Globals.trimOffset, Globals.trimUpValue, Globals.trimDownValue });
             }
         }
 

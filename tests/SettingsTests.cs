@@ -48,9 +48,8 @@ namespace JalsaTor.Tests
             using (new GlobalsKept())
             using (DevicesFile devices = new DevicesFile())
             {
-                string yoke = "Yoke;" + Guid.NewGuid() + ";";
                 Guid pedals = Guid.NewGuid();
-                devices.Write(yoke, "Pedals;" + pedals + ";");
+                devices.Write("Pedals;" + pedals + ";");      // one joystick is enough for Button
                 using (JalsaTor form = Start())
                 using (Dialog<OffsetInputForm>(dialog =>
                 {
@@ -61,10 +60,10 @@ namespace JalsaTor.Tests
                 }))
                 using (Dialog<ButtonInputForm>(dialog =>
                 {
-                    WorkDir.Field<ComboBox>(dialog, "joystickComboBox").SelectedIndex = 1;
-                    devices.Write(yoke, "Pedals;" + pedals + ";3");
+                    WorkDir.Field<ComboBox>(dialog, "joystickComboBox").SelectedIndex = 0;
+                    devices.Write("Pedals;" + pedals + ";3");
                     WaitFor(dialog, "trimUpButtonLabel", "Trim up: B-3");
-                    devices.Write(yoke, "Pedals;" + pedals + ";7");
+                    devices.Write("Pedals;" + pedals + ";7");
                     WaitFor(dialog, "trimDownButtonLabel", "Trim down: B-7");
                     Click(dialog, "okButton");
                 }))
