@@ -423,7 +423,6 @@ namespace JalsaTor
                 // written, or the next change may be skipped.
                 if (Globals.motorSpeeds[pokeysSetup.pokeysMotorNo] != motorSpeedOld)
                 {
-                    motorSpeedOld = Globals.motorSpeeds[pokeysSetup.pokeysMotorNo];
                     // All board access goes through the shared lock, because several controller
                     // instances drive the same device. The duty array is shared too, and
                     // SetPWMOutputsFast sends all channels at once.
@@ -435,6 +434,7 @@ namespace JalsaTor
                             // cleared here. Otherwise Coasting() would treat the motor as already
                             // free-running and skip the disable.
                             coasting = false;
+                            motorSpeedOld = Globals.motorSpeeds[pokeysSetup.pokeysMotorNo];
 
                             SELDENO_ReadValues.PokeysSELDENODevice.SetOutput(pokeysSetup.pokeysEnablePin, true);
                             SELDENO_ReadValues.PokeysSELDENODevice.SetPWMOutputsFast(ref Globals.motorSpeeds);
@@ -712,9 +712,11 @@ namespace JalsaTor
             {
                 case MotorStates.RampDown:
                     // Only one ramp runs at a time; the flag is volatile because the ramp runs on
-                    // a pool thread. The check and the start are not atomic.
+                    // a pool thread. It is set before the start, so a second call does not start
+                    // another ramp.
                     if (MotorPowerPercentage > 0 && !rampDownInProgress)
                     {
+                        rampDownInProgress = true;
                         Task.Run(() => RampDownMotor(MotorPowerPercentage));
                     }
                     break;
@@ -1297,11 +1299,11 @@ namespace JalsaTor
             if (Kp < 0 || Ki < 0 || Kd < 0) return;
 
             double SampleTimeInS = sampleRate;
-            kp = Kp;
+            this.Kp = Kp;
             // The integral gain is multiplied and the derivative gain divided by the sample time
-            // (0.04 s), but these gains are stored apart from the ones Govenor uses.
-            ki = Ki * SampleTimeInS;
-            kd = Kd / SampleTimeInS;
+            // (0.04 s); Govenor uses these gains.
+            this.Ki = Ki * SampleTimeInS;
+            this.Kd = Kd / SampleTimeInS;
         }
         public void SetSampleTime(int NewSampleTime)
         {
@@ -1310,8 +1312,8 @@ namespace JalsaTor
                 // When the sample time changes, the integral gain is scaled by the ratio and the
                 // derivative gain by its inverse, so the effective gains per second stay the same.
                 double ratio = (double)NewSampleTime / (double)govenorCycleTime;
-                ki *= ratio;
-                kd /= ratio;
+                Ki *= ratio;
+                Kd /= ratio;
                 govenorCycleTime = (float)NewSampleTime;
             }
         }

@@ -67,8 +67,8 @@ namespace JalsaTor
 
         /// <summary>
         /// Returns true when the file was read, and also when it was missing or too short and a
-        /// fresh file was written from the current Globals. Returns false on any other error, after
-        /// logging it.
+        /// fresh file was written from the current Globals. Returns false when that write fails and
+        /// on any other error, after logging it.
         /// </summary>
         public bool ReadFromXML()
         {           
@@ -317,14 +317,14 @@ namespace JalsaTor
             {
                 // A missing file is recreated from the current defaults in Globals. This runs
                 // outside the lock, and WriteToXML takes the lock itself.
-                WriteToXML();
+                return WriteToXML();
             }
             catch (ArgumentOutOfRangeException)
             {
                 // A file with fewer attributes than the index asked for gets overwritten with the
                 // full current set. Values already read have been applied by then, so they are
                 // kept and saved.
-                WriteToXML();
+                return WriteToXML();
             }
             catch (Exception ex)
             {

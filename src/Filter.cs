@@ -130,9 +130,9 @@ namespace JalsaTor
                         int i = 0;
                         float sum = 0.0f;
                         float avg = 0.0f;
-                        // Sorting the copy leaves filterBuffer in arrival order, so the window
-                        // keeps sliding. Each read also changes averageOld, so calling Average has
-                        // side effects.
+                        // Sorting a fresh copy leaves filterBuffer in arrival order, so the window
+                        // keeps sliding and each read between samples gives the same value.
+                        Array.Copy(filterBuffer, filterBufferToSort, filterBuffer.Length);
                         Array.Sort(filterBufferToSort);
                         // The smallest and largest values are skipped. If the second-lowest value
                         // is more than maxDiffStage2 away from the third, it is treated as an
@@ -153,7 +153,6 @@ namespace JalsaTor
                         // For example, with 6 samples 10, 20, 22, 24, 26 and 90, the extremes are
                         // dropped and the result is (20+22+24+26)/4 = 23.
                         avg = sum / (filterBufferToSort.Length - 2);
-                        this.averageOld = avg;
                         return avg;
 
                     default:
@@ -185,6 +184,8 @@ namespace JalsaTor
                     break;
 
                 case FilterTypesEnum.MinMax:
+                    // The last average is taken once per sample, from the window before it.
+                    this.averageOld = Average;
                     for (int i = 0; i <= filterBuffer.Length - 2; i++)      // move all values one to the left
                     {
                         filterBuffer[i] = filterBuffer[i + 1];
@@ -217,7 +218,7 @@ namespace JalsaTor
                         this.stage1FilterTimeOut = 0;
                     }
                     filterBuffer[filterBuffer.Length - 1] = newValue;       // add new value to the right
-                    // The sorted copy is only refreshed here, so Average reflects the state after
+                    // The sorted copy is refreshed here, so Average reflects the state after
                     // the most recent AddSample.
                     Array.Copy(filterBuffer, filterBufferToSort, filterBuffer.Length);
                     break;
@@ -241,9 +242,8 @@ namespace JalsaTor
                     break;
 
                 case FilterTypesEnum.MinMax:
-                    // In MinMax mode, averageOld, sampleCount, the timeout and the sorted copy are
-                    // left untouched. Average keeps returning the old window until the next
-                    // AddSample.
+                    // In MinMax mode, averageOld, sampleCount and the timeout are left
+                    // untouched.
                     for (int i = 0; i < filterBuffer.Length; i++)      // move all values to 0
                     {
                         filterBuffer[i] = 0;

@@ -1787,9 +1787,9 @@ namespace JalsaTor
                 // unscaled.
                 if ((short)Globals._fsType <= 7)
                 {
-                    // Takes the larger of toe pedal and brake position, so either source can
-                    // command the brake.
-                    if (leftBrakePedalPosition > leftBrakePosition)
+                    // Takes the larger of toe pedal and scaled brake position, so either source
+                    // can command the brake.
+                    if (leftBrakePedalPosition > leftBrakePosition * 2)
                     {
                         Globals.leftToeBrake = leftBrakePedalPosition;
                     }
@@ -1798,7 +1798,7 @@ namespace JalsaTor
                         Globals.leftToeBrake = (Int16)(leftBrakePosition * 2);
                     }
 
-                    if (rightBrakePedalPosition > rightBrakePosition)
+                    if (rightBrakePedalPosition > rightBrakePosition * 2)
                     {
                         Globals.rightToeBrake = rightBrakePedalPosition;
                     }

@@ -136,9 +136,8 @@ namespace JalsaTor
 					seldeNoPictureLabel.Image = Properties.Resources.noTqFound;
 					ipAddressLabel.Text = "IP address: ---";
 					serialNumberLabel.Text = "Serial number: ---";
-					// Firmware number is not reset here, so it keeps showing the last connected
-					// device's value.
 					versionNumberLabel.Text = "Version number: ---";
+					firmwareNumberLabel.Text = "Firmware number: ---";
 					// Zero is assumed to lie within each bar's range; a Minimum above zero would
 					// make this assignment throw.
 					throttleLever1VProgressBar.Value = 0;

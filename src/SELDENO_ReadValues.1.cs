@@ -69,7 +69,7 @@ namespace JalsaTor
         public static ParkingBrakeStateEnum ParkingBrakeState;
 
         static FlipFlopEnum AT_Status = FlipFlopEnum.Reset;
-        static APEngagementStatus AP_StatusOld;
+        static APEngagementStatus? AP_StatusOld;     // null: no mode to re-engage on resume
         static AircraftStateEnum AircraftState;
         static SpoilerEnumState spoilerCondition;
         static SpoilerEnumState spoilerConditionOld;

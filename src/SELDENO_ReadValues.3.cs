@@ -847,7 +847,11 @@ namespace JalsaTor
                     if (calibrationTimer.ElapsedMilliseconds > 120000)
                     {
                         // MessageBox.Show blocks this worker thread until the user closes the box.
-                        // Only then does the loop cancel.
+                        // The motors are stopped first, so no lever drives while it is open.
+                        Throttle1Lever.Stop(DC_motorController.MotorStates.Brake);
+                        Throttle2Lever.Stop(DC_motorController.MotorStates.Brake);
+                        SpoilerLever.Stop(DC_motorController.MotorStates.Coast);
+                        StabTrimWheels.Stop(DC_motorController.MotorStates.Coast);
                         MessageBox.Show("Calibration timeout due to errors in state: " + CalibrationState.ToString() +
                             " \nsubstate: " + CalibrationSubstate.ToString() + " Lever: " + motorToCalibrate.ToString(), "Error",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -885,13 +889,13 @@ namespace JalsaTor
             {
                 Globals.minMotorSpeeds[priratorMotorChannelEnum.ThrottleLever2] = Globals.minMotorSpeeds[priratorMotorChannelEnum.ThrottleLever1];
             }
-            // The calibrated flag is set even after an error or timeout. Only the error code
-            // decides whether throttleMustBeCalibrated is cleared, so the next start calibrates
-            // again unless the code is zero.
+            // The calibrated flag is set even after an error or timeout. Only the error code and
+            // a cancellation decide whether throttleMustBeCalibrated is cleared, so the next start
+            // calibrates again unless the code is zero and the run was not cancelled.
             Globals._seldenoCalibrated = true;
-            // Init resets the error code to OK. Any lever error or the timeout leaves a non-zero
-            // code, which forces calibration again on the next start.
-            if ((int)Globals.calibrationErrorCode == 0)
+            // Init resets the error code to OK. Any lever error, the timeout or a cancellation
+            // forces calibration again on the next start.
+            if ((int)Globals.calibrationErrorCode == 0 && !e.Cancel)
             {
                 Globals.throttleMustBeCalibrated = false;
                 File_io.WriteToLogFile("Calibration done => " + Globals.throttleMustBeCalibrated.ToString());

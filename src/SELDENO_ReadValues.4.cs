@@ -41,9 +41,13 @@ namespace JalsaTor
                 stabTrimManElecSwitchNormal = Globals.stabTrimManElecNormalSwitch;
                 autopilotEngaged = Globals.autopilotEngagementStatus;
                 stabTrimOperated = Globals.trimTriggered > 0;
-                // The throttle override command is copied into the outgoing datagram here, so
-                // every later send in this pass carries the current value.
-                udpDatagramToFlightdeck.ThrottleOverrideCmd = Globals._throttleOverrideCmd;
+                // The throttle override command is copied into the outgoing datagram here, under
+                // the datagram's write lock, so every later send in this pass carries the current
+                // value.
+                lock (Globals._cyrirexUDP_InterfaceWriteSyncLock)
+                {
+                    udpDatagramToFlightdeck.ThrottleOverrideCmd = Globals._throttleOverrideCmd;
+                }
             }
 
             //Check stab far disconnect condition

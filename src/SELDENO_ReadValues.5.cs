@@ -233,12 +233,12 @@ namespace JalsaTor
                                 case (int)Globals.AddOnTypeEnum.X_737:
                                 case (int)Globals.AddOnTypeEnum.IXEG737:
                                     {
-                                        // This path writes without taking
-                                        // _fsuipcReadWriteSyncLock, unlike the other FSUIPC paths
-                                        // here.
-                                        if (Globals.Fsuipc.FSUIPC_Write(0x80C, 1, ref iRequest, ref dwResult))
+                                        lock (Globals._fsuipcReadWriteSyncLock)
                                         {
-                                            Globals.Fsuipc.FSUIPC_Process(ref dwResult);
+                                            if (Globals.Fsuipc.FSUIPC_Write(0x80C, 1, ref iRequest, ref dwResult))
+                                            {
+                                                Globals.Fsuipc.FSUIPC_Process(ref dwResult);
+                                            }
                                         }
                                     }
                                     break;

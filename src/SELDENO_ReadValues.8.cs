@@ -573,9 +573,8 @@ namespace JalsaTor
                     PokeysSELDENODevice.SetPWMOutputsFast(ref motorSpeeds);
                 }
             }
-            // This disables the parking-brake timeout timer, not a trim timer, so a running
-            // parking-brake timeout is also cancelled.
-            ParkBrakeServoTimeoutTimer.Enabled = false;
+            // The timer is one-shot: it disables itself after stopping the servo.
+            TrimServoTimeoutTimer.Enabled = false;
         }
 
 

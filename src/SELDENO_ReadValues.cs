@@ -506,9 +506,8 @@ namespace JalsaTor
                                     break;
 
                                 case Globals.AvionicsTypeEnum.ProSim737:
-                                    // The resume path re-sends the toggle for whatever
-                                    // AP_StatusOld holds. That value is set only when a mode was
-                                    // found engaged during a suspend.
+                                    // The resume path re-sends the toggle for the mode found
+                                    // engaged at the suspend, and then forgets it.
                                     switch (AP_StatusOld)
                                     {
                                         case APEngagementStatus.SPEED_HOLD:
@@ -529,6 +528,7 @@ namespace JalsaTor
                                             writeDataToProSimComInterface("S_MCP_VNAV = Off");
                                             break;
                                     }
+                                    AP_StatusOld = null;
                                     break;
 
                                 case Globals.AvionicsTypeEnum.SimAvionics:

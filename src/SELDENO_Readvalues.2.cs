@@ -466,13 +466,13 @@ namespace JalsaTor
             {
                 if (PokeysSELDENODevice.Connected())
                 {
-                    PokeysSELDENODevice.BlockGetInput1(ref digitalValues_all); // First 32 input values from Pokeys device
+                    bool result1 = PokeysSELDENODevice.BlockGetInput1(ref digitalValues_all); // First 32 input values from Pokeys device
                     bool result = PokeysSELDENODevice.BlockGetInput2(ref digitalValues_1); // Second input values from Pokeys device 
-                    // The copy happens before the result check, so a failed second read can still
-                    // leave stale or zero data in 32 to 35. The method then returns false and that
-                    // data is never processed.
+                    // The copy happens before the result check, so a failed read can still leave
+                    // stale or zero data. The method then returns false and that data is never
+                    // processed.
                     Array.Copy(digitalValues_1, 0, digitalValues_all, 32, 4);
-                    if (!result)
+                    if (!result || !result1)
                     {
                         File_io.WriteToLogFile("Read from TQ BlockGetInput1 failed");
                         return false;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -56,6 +57,24 @@ namespace JalsaTor.Tests
             finally
             {
                 Globals.proSimTCP_InterfaceDataType = default(Globals.proSimTCP_InterfaceDataTag);
+            }
+        }
+
+        [Fact]
+        public void ResumeReEngagesOnlyTheModeEngagedAtTheSuspend()
+        {
+            using (new GlobalsKept())
+            {
+                Globals.AvionicsType = Globals.AvionicsTypeEnum.ProSim737;
+                Globals.proSimWriteQueue = new ConcurrentQueue<string>();
+                Globals.proSimTCP_InterfaceDataType.SpeedIsEngaged = true;
+                SELDENO_ReadValues.SuspendAutoThrottle = true;      // the pilot moves the levers
+                SELDENO_ReadValues.SuspendAutoThrottle = false;
+                Globals.proSimTCP_InterfaceDataType.SpeedIsEngaged = false;     // then turns speed hold off
+                SELDENO_ReadValues.SuspendAutoThrottle = true;
+                SELDENO_ReadValues.SuspendAutoThrottle = false;
+                Assert.Equal("S_MCP_SPEED = Pushed|S_MCP_SPEED = Off|S_MCP_SPEED = Pushed|S_MCP_SPEED = Off",
+                    string.Join("|", Globals.proSimWriteQueue).Replace("\r\n|", "|").TrimEnd());
             }
         }
 

@@ -125,7 +125,11 @@ namespace JalsaTor.Tests
                     Globals.throttleMustBeCalibrated = true;                // due: started as RequestStart starts it
                     SELDENO_ReadValues.SELDENOCalibrator.RunWorkerAsync();
                     ManualCalibration(board);
+                    SELDENO_ReadValues.SELDENOCalibrator.CancelAsync();     // part way through the motorised levers
+                    Assert.True(Until(() => !SELDENO_ReadValues.SELDENOCalibrator.IsBusy, 10), "calibration did not end");
                 }
+                Assert.Equal(Globals.CalibartionErrorCodesEnum.OK, Globals.calibrationErrorCode);
+                Assert.True(Globals.throttleMustBeCalibrated);              // still due
             });
         }
 
