@@ -43,10 +43,6 @@ namespace JalsaTor
         double Ki, Kd;
         float maxILimit;
 
-        double kp;
-        double ki;
-        double kd;
-
         bool coasting;
         volatile bool rampDownInProgress;
 

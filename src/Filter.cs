@@ -218,9 +218,6 @@ namespace JalsaTor
                         this.stage1FilterTimeOut = 0;
                     }
                     filterBuffer[filterBuffer.Length - 1] = newValue;       // add new value to the right
-                    // The sorted copy is refreshed here, so Average reflects the state after
-                    // the most recent AddSample.
-                    Array.Copy(filterBuffer, filterBufferToSort, filterBuffer.Length);
                     break;
 
                 default:
