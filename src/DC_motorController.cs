@@ -350,7 +350,7 @@ namespace JalsaTor
             get { return CorrectedLeverPositions.Average; }
             // The value is truncated to int, mapped through CorrectedPos into 0..4095, and added
             // to a 10-sample average. The getter returns that average, not the last value set.
-            set { CorrectedLeverPositions.AddSample((float)CorrectedPos((int)value)); }
+            set { CorrectedLeverPositions.AddSample(CorrectedPos((int)value)); }
         }
 
         public float CalibratedMotorVelocitys(bool measure, uint atSpeed, float calibratedVelocity)
@@ -392,8 +392,8 @@ namespace JalsaTor
                     // Above the maximum the output is clamped: the PWM duty written is
                     // maxMotorSpeeds times 5000, and motorPowerTrue is the maximum itself. For a
                     // throttle lever at 50 that gives a duty of 250000.
-                    Globals.motorSpeeds[pokeysSetup.pokeysMotorNo] = (uint)(Globals.maxMotorSpeeds[pokeysSetup.pokeysMotorNo] * 5000);
-                    motorPowerTrue = (float)Globals.maxMotorSpeeds[pokeysSetup.pokeysMotorNo];
+                    Globals.motorSpeeds[pokeysSetup.pokeysMotorNo] = Globals.maxMotorSpeeds[pokeysSetup.pokeysMotorNo] * 5000;
+                    motorPowerTrue = Globals.maxMotorSpeeds[pokeysSetup.pokeysMotorNo];
                 }
                 else if (realSpeed > Globals.minMotorSpeeds[pokeysSetup.pokeysMotorNo])
                 {
@@ -553,7 +553,7 @@ namespace JalsaTor
                     }
                     else
                     {
-                        MotorPowerPercentage = (float)Globals.maxMotorSpeeds[pokeysSetup.pokeysMotorNo];
+                        MotorPowerPercentage = Globals.maxMotorSpeeds[pokeysSetup.pokeysMotorNo];
                     }
                 }
             }
@@ -808,13 +808,13 @@ namespace JalsaTor
                 // reaching 30 from 0 takes 30 calls. realSpeed is kept only in ramp mode.
                 if (realSpeed < targetSpeed)
                 {
-                    realSpeed = (float)(realSpeed + 1);
+                    realSpeed = realSpeed + 1;
                 }
                 else
                 {
                     if (realSpeed > 0)
                     {
-                        realSpeed = (float)(realSpeed - 1);
+                        realSpeed = realSpeed - 1;
                     }
                     else
                     {
@@ -822,7 +822,7 @@ namespace JalsaTor
                     }
                 }
 
-                MotorPowerPercentage = (float)realSpeed;
+                MotorPowerPercentage = realSpeed;
             }
             else
             {
@@ -1307,10 +1307,10 @@ namespace JalsaTor
             {
                 // When the sample time changes, the integral gain is scaled by the ratio and the
                 // derivative gain by its inverse, so the effective gains per second stay the same.
-                double ratio = (double)NewSampleTime / (double)govenorCycleTime;
+                double ratio = (double)NewSampleTime / govenorCycleTime;
                 Ki *= ratio;
                 Kd /= ratio;
-                govenorCycleTime = (float)NewSampleTime;
+                govenorCycleTime = NewSampleTime;
             }
         }
 

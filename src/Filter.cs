@@ -129,7 +129,6 @@ namespace JalsaTor
                     case FilterTypesEnum.MinMax:
                         int i = 0;
                         float sum = 0.0f;
-                        float avg = 0.0f;
                         // Sorting a fresh copy leaves filterBuffer in arrival order, so the window
                         // keeps sliding and each read between samples gives the same value.
                         Array.Copy(filterBuffer, filterBufferToSort, filterBuffer.Length);
@@ -152,8 +151,7 @@ namespace JalsaTor
                         }
                         // For example, with 6 samples 10, 20, 22, 24, 26 and 90, the extremes are
                         // dropped and the result is (20+22+24+26)/4 = 23.
-                        avg = sum / (filterBufferToSort.Length - 2);
-                        return avg;
+                        return sum / (filterBufferToSort.Length - 2);
 
                     default:
                         return 0;

@@ -80,11 +80,11 @@ namespace JalsaTor
                                     {
                                         if (fuelCutOffPushed)
                                         {
-                                            Globals.PMDG_I_O.SetSimData(PMDG_SDK.PMDGEvents.EVT_CONTROL_STAND_ENG2_START_LEVER, (uint)1);
+                                            Globals.PMDG_I_O.SetSimData(PMDG_SDK.PMDGEvents.EVT_CONTROL_STAND_ENG2_START_LEVER, 1);
                                         }
                                         else
                                         {
-                                            Globals.PMDG_I_O.SetSimData(PMDG_SDK.PMDGEvents.EVT_CONTROL_STAND_ENG2_START_LEVER, (uint)0);
+                                            Globals.PMDG_I_O.SetSimData(PMDG_SDK.PMDGEvents.EVT_CONTROL_STAND_ENG2_START_LEVER, 0);
                                         }
                                     }
                                 }

@@ -326,7 +326,7 @@ namespace JalsaTor
                                     // The indicator maps the corrected, re-inverted reading to 15
                                     // down to 0. For example, a corrected 0 gives 15, and a
                                     // corrected 4095 gives 0.
-                                    StabTrimIndicator = 15 - (float)StabTrimWheels.CorrectedPos(4095 - value) / 4095F * 15;
+                                    StabTrimIndicator = 15 - StabTrimWheels.CorrectedPos(4095 - value) / 4095F * 15;
 
                                     if (seldenoCalibrated & simConnected)
                                     {

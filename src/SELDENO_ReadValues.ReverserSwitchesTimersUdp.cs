@@ -646,12 +646,12 @@ namespace JalsaTor
                 // The type is widened to short before GetBytes, but the copy length comes from the
                 // byte field, so only the low byte lands at offset 2 and offset 3 stays free for
                 // the stream id.
-                Array.Copy(BitConverter.GetBytes((short)udpDatagramToFlightdeck.TypeOfMessage), 0, tqUDP_Datagram, 2, Marshal.SizeOf(udpDatagramToFlightdeck.TypeOfMessage));
+                Array.Copy(BitConverter.GetBytes(udpDatagramToFlightdeck.TypeOfMessage), 0, tqUDP_Datagram, 2, Marshal.SizeOf(udpDatagramToFlightdeck.TypeOfMessage));
 
-                udpDatagramToFlightdeck.DataStreamId = (byte)(1);
+                udpDatagramToFlightdeck.DataStreamId = 1;
                 // Same widening as the type byte: only one byte is copied, so offset 4 is left for
                 // the message type id.
-                Array.Copy(BitConverter.GetBytes((short)udpDatagramToFlightdeck.DataStreamId), 0, tqUDP_Datagram, 3, Marshal.SizeOf(udpDatagramToFlightdeck.DataStreamId));
+                Array.Copy(BitConverter.GetBytes(udpDatagramToFlightdeck.DataStreamId), 0, tqUDP_Datagram, 3, Marshal.SizeOf(udpDatagramToFlightdeck.DataStreamId));
 
                 udpDatagramToFlightdeck.MsgTypeId = 1;
                 Array.Copy(BitConverter.GetBytes(udpDatagramToFlightdeck.MsgTypeId), 0, tqUDP_Datagram, 4, Marshal.SizeOf(udpDatagramToFlightdeck.MsgTypeId));

@@ -343,8 +343,8 @@ namespace JalsaTor
 
                         // Scale 30000 / 4095 with offset −15000. Raw 0 gives −15000 and raw 4095
                         // gives +15000.
-                        rangeDouble = ((float)Math.Abs(30000)) / 4095.0f;
-                        offsetDouble = (float)-15000;
+                        rangeDouble = Math.Abs(30000) / 4095.0f;
+                        offsetDouble = -15000;
                         // This path has no clamp. The result stays within ±15000 only while
                         // rawTrimValue stays within 0–4095.
                         cyrirexUDP_InterfaceTrimIndicatorValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
@@ -360,8 +360,8 @@ namespace JalsaTor
                         {
                             case Globals.AddOnTypeEnum.None:
                                 // Raw 0 gives −16383 and raw 4095 gives about 12312.
-                                rangeDouble = ((float)Math.Abs(28695)) / 4095.0f;
-                                offsetDouble = (float)-16383;
+                                rangeDouble = Math.Abs(28695) / 4095.0f;
+                                offsetDouble = -16383;
                                 stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                                 // The clamp acts on the value after the Int16 cast. It keeps
                                 // results inside ±16383 but cannot undo a wrap from the cast
@@ -383,8 +383,8 @@ namespace JalsaTor
                             case Globals.AddOnTypeEnum.X_737:
                                 // The full span is used here: raw 0 gives −16383 and raw 4095
                                 // gives about 16383.
-                                rangeDouble = ((float)Math.Abs(32766)) / 4095.0f;
-                                offsetDouble = (float)-16383;
+                                rangeDouble = Math.Abs(32766) / 4095.0f;
+                                offsetDouble = -16383;
                                 stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                                 if (stabTrimIndicaterValue < -16383)
                                 {
@@ -523,8 +523,8 @@ namespace JalsaTor
 
                             case Globals.AddOnTypeEnum.IXEG737:
                                 // Raw 0 gives −12312 and raw 4095 gives about 16381.
-                                rangeDouble = ((float)Math.Abs(28693)) / 4095.0f;
-                                offsetDouble = (float)-12312;
+                                rangeDouble = Math.Abs(28693) / 4095.0f;
+                                offsetDouble = -12312;
                                 stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                                 if (stabTrimIndicaterValue < -16383)
                                 {
@@ -542,8 +542,8 @@ namespace JalsaTor
                                 break;
 
                             case Globals.AddOnTypeEnum.JetstreamProSim737:
-                                rangeDouble = ((float)Math.Abs(32766)) / 4095.0f;
-                                offsetDouble = (float)-16383;
+                                rangeDouble = Math.Abs(32766) / 4095.0f;
+                                offsetDouble = -16383;
                                 stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                                 if (stabTrimIndicaterValue < -16383)
                                 {
@@ -562,8 +562,8 @@ namespace JalsaTor
 
                             case Globals.AddOnTypeEnum.PMDG737:
                                 // Raw 0 gives −4951 and raw 4095 gives about 13343.
-                                rangeDouble = ((float)Math.Abs(18294)) / 4095.0f;
-                                offsetDouble = (float)-4951;
+                                rangeDouble = Math.Abs(18294) / 4095.0f;
+                                offsetDouble = -4951;
                                 stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                                 if (stabTrimIndicaterValue < -16383)
                                 {
@@ -595,15 +595,15 @@ namespace JalsaTor
                     {
                         case Globals.AddOnTypeEnum.None:
                             // Raw 0 gives −3126 and raw 4095 gives about 8603.
-                            rangeDouble = ((float)Math.Abs(11729)) / 4095.0f;
-                            offsetDouble = (float)-3126;
+                            rangeDouble = Math.Abs(11729) / 4095.0f;
+                            offsetDouble = -3126;
                             stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                             break;
 
                         case Globals.AddOnTypeEnum.JetstreamProSim737:
                             // Raw 0 gives −4949 and raw 4095 gives about 13611.
-                            rangeDouble = ((float)Math.Abs(18560)) / 4095.0f;
-                            offsetDouble = (float)-4949;
+                            rangeDouble = Math.Abs(18560) / 4095.0f;
+                            offsetDouble = -4949;
                             stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                             break;
                     }
@@ -624,8 +624,8 @@ namespace JalsaTor
 
                 case Globals.AvionicsTypeEnum.SimAvionics:
                     // Raw 0 gives −6230 and raw 4095 gives about 16270.
-                    rangeDouble = ((float)Math.Abs(22500)) / 4095.0f;
-                    offsetDouble = (float)-6230;
+                    rangeDouble = Math.Abs(22500) / 4095.0f;
+                    offsetDouble = -6230;
                     stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                     if (stabTrimIndicaterValue < -16383)
                     {
@@ -645,8 +645,8 @@ namespace JalsaTor
                 case Globals.AvionicsTypeEnum.ProjectMagenta:
                     // Raw 0 gives −13500. Raw 4095 would give 31500, so the clamp caps it at
                     // 16383.
-                    rangeDouble = ((float)Math.Abs(45000)) / 4095.0f;
-                    offsetDouble = (float)-13500;
+                    rangeDouble = Math.Abs(45000) / 4095.0f;
+                    offsetDouble = -13500;
                     stabTrimIndicaterValue = (Int16)((rangeDouble * rawTrimValue) + offsetDouble);
                     if (stabTrimIndicaterValue < -16383)
                     {
@@ -675,7 +675,7 @@ namespace JalsaTor
             float range = parkingBrakeOffValue - parkingBrakeBitingPoint;
             // For example, 2048 gives 0.5, so the PWM is 36361 × 0.5 + 22972 ≈ 41152. A value of
             // 4096 gives 59333. Negative values drop below the biting point.
-            float motorSpeed = (float)((float)commandedParkingBrake / 4096f);
+            float motorSpeed = commandedParkingBrake / 4096f;
             if (motorSpeed == 0f)
             {
                 Globals.motorSpeeds[0] = (uint)parkingBrakeBitingPoint;

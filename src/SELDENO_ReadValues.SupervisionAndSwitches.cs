@@ -461,12 +461,12 @@ namespace JalsaTor
                                         // The additional offsets are written only if the first
                                         // write succeeds, and one Process then sends them all
                                         // together.
-                                        if (Globals.Fsuipc.FSUIPC_Write(0x07DC, (Int32)0, ref dwResult, ref pbuffer))
+                                        if (Globals.Fsuipc.FSUIPC_Write(0x07DC, 0, ref dwResult, ref pbuffer))
                                         {
                                             //Take these offsets into account as well for JS 737, reaching full range
-                                            Globals.Fsuipc.FSUIPC_Write(0x07E4, (Int32)0, ref dwResult, ref pbuffer);
-                                            Globals.Fsuipc.FSUIPC_Write(0x080C, (Int32)0, ref dwResult, ref pbuffer);
-                                            Globals.Fsuipc.FSUIPC_Write(0x0810, (Int32)0, ref dwResult, ref pbuffer);
+                                            Globals.Fsuipc.FSUIPC_Write(0x07E4, 0, ref dwResult, ref pbuffer);
+                                            Globals.Fsuipc.FSUIPC_Write(0x080C, 0, ref dwResult, ref pbuffer);
+                                            Globals.Fsuipc.FSUIPC_Write(0x0810, 0, ref dwResult, ref pbuffer);
 
                                             Globals.Fsuipc.FSUIPC_Process(ref pbuffer);
                                         }
@@ -519,7 +519,7 @@ namespace JalsaTor
                                     lock (Globals._fsuipcReadWriteSyncLock)
                                     {
                                         //Event is the other way round, with open toggle switch 0x0810 is zero, there is no blocking logic
-                                        if (Globals.Fsuipc.FSUIPC_Write(0x0810, (Int32)0, ref dwResult, ref pbuffer)) Globals.Fsuipc.FSUIPC_Process(ref pbuffer);
+                                        if (Globals.Fsuipc.FSUIPC_Write(0x0810, 0, ref dwResult, ref pbuffer)) Globals.Fsuipc.FSUIPC_Process(ref pbuffer);
                                     }
                                 }
                                 break;

@@ -329,21 +329,21 @@ namespace JalsaTor
             {
                 float tmpFloat = 0;
                 //-150 to +400 to PWM values of 23439 to 47415 (Plane pitches down (nose DOWN) when trim is positive)
-                if (Globals.motorSpeeds[1] < 25005) tmpFloat = 14f - (((float)Globals.motorSpeeds[1] - 25005f) / 1566f);
-                else if (Globals.motorSpeeds[1] < 26428) tmpFloat = 13f - (((float)Globals.motorSpeeds[1] - 26428f) / 1423f);
-                else if (Globals.motorSpeeds[1] < 27786) tmpFloat = 12f - (((float)Globals.motorSpeeds[1] - 27786f) / 1358f);
-                else if (Globals.motorSpeeds[1] < 29081) tmpFloat = 11f - (((float)Globals.motorSpeeds[1] - 29081f) / 1295f);
-                else if (Globals.motorSpeeds[1] < 30695) tmpFloat = 10f - (((float)Globals.motorSpeeds[1] - 30695f) / 1614f);
-                else if (Globals.motorSpeeds[1] < 32533) tmpFloat = 9f - (((float)Globals.motorSpeeds[1] - 32533f) / 1838f);
-                else if (Globals.motorSpeeds[1] < 33908) tmpFloat = 8f - (((float)Globals.motorSpeeds[1] - 33908f) / 1375f);
-                else if (Globals.motorSpeeds[1] < 35139) tmpFloat = 7f - (((float)Globals.motorSpeeds[1] - 35139f) / 1231f);
-                else if (Globals.motorSpeeds[1] < 36433) tmpFloat = 6f - (((float)Globals.motorSpeeds[1] - 36433f) / 1294f);
-                else if (Globals.motorSpeeds[1] < 38511) tmpFloat = 5f - (((float)Globals.motorSpeeds[1] - 38511f) / 2078f);
-                else if (Globals.motorSpeeds[1] < 40270) tmpFloat = 4f - (((float)Globals.motorSpeeds[1] - 40270f) / 1759f);
-                else if (Globals.motorSpeeds[1] < 41900) tmpFloat = 3f - (((float)Globals.motorSpeeds[1] - 41900f) / 1630f);
-                else if (Globals.motorSpeeds[1] < 43466) tmpFloat = 2f - (((float)Globals.motorSpeeds[1] - 43466f) / 1566f);
-                else if (Globals.motorSpeeds[1] < 44985) tmpFloat = 1f - (((float)Globals.motorSpeeds[1] - 44985f) / 1519f);
-                else if (Globals.motorSpeeds[1] <= 47415) tmpFloat = 0f - (((float)Globals.motorSpeeds[1] - 47415f) / 2430f);
+                if (Globals.motorSpeeds[1] < 25005) tmpFloat = 14f - (Globals.motorSpeeds[1] - 25005f) / 1566f;
+                else if (Globals.motorSpeeds[1] < 26428) tmpFloat = 13f - (Globals.motorSpeeds[1] - 26428f) / 1423f;
+                else if (Globals.motorSpeeds[1] < 27786) tmpFloat = 12f - (Globals.motorSpeeds[1] - 27786f) / 1358f;
+                else if (Globals.motorSpeeds[1] < 29081) tmpFloat = 11f - (Globals.motorSpeeds[1] - 29081f) / 1295f;
+                else if (Globals.motorSpeeds[1] < 30695) tmpFloat = 10f - (Globals.motorSpeeds[1] - 30695f) / 1614f;
+                else if (Globals.motorSpeeds[1] < 32533) tmpFloat = 9f - (Globals.motorSpeeds[1] - 32533f) / 1838f;
+                else if (Globals.motorSpeeds[1] < 33908) tmpFloat = 8f - (Globals.motorSpeeds[1] - 33908f) / 1375f;
+                else if (Globals.motorSpeeds[1] < 35139) tmpFloat = 7f - (Globals.motorSpeeds[1] - 35139f) / 1231f;
+                else if (Globals.motorSpeeds[1] < 36433) tmpFloat = 6f - (Globals.motorSpeeds[1] - 36433f) / 1294f;
+                else if (Globals.motorSpeeds[1] < 38511) tmpFloat = 5f - (Globals.motorSpeeds[1] - 38511f) / 2078f;
+                else if (Globals.motorSpeeds[1] < 40270) tmpFloat = 4f - (Globals.motorSpeeds[1] - 40270f) / 1759f;
+                else if (Globals.motorSpeeds[1] < 41900) tmpFloat = 3f - (Globals.motorSpeeds[1] - 41900f) / 1630f;
+                else if (Globals.motorSpeeds[1] < 43466) tmpFloat = 2f - (Globals.motorSpeeds[1] - 43466f) / 1566f;
+                else if (Globals.motorSpeeds[1] < 44985) tmpFloat = 1f - (Globals.motorSpeeds[1] - 44985f) / 1519f;
+                else if (Globals.motorSpeeds[1] <= 47415) tmpFloat = 0f - (Globals.motorSpeeds[1] - 47415f) / 2430f;
 
                 if (tmpFloat < 0) tmpFloat = 0;
                 else if (tmpFloat > 15) tmpFloat = 15;
