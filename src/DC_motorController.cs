@@ -168,7 +168,7 @@ namespace JalsaTor
             switch (MotorType)
             {
                 case MotorTypes.throttle1Motor:
-                    pokeysSetup.pokeysMotorNo = 5;
+                    pokeysSetup.pokeysMotorNo = SELDENO_ReadValues.priratorMotorChannelEnum.ThrottleLever1;
                     pokeysSetup.pokeysPWMPin = 5;
                     pokeysSetup.pokeysDirectionPin = 22;
                     pokeysSetup.pokeysEnablePin = 24;
@@ -198,7 +198,7 @@ namespace JalsaTor
                     break;
 
                 case MotorTypes.throttle2Motor:
-                    pokeysSetup.pokeysMotorNo = 4;
+                    pokeysSetup.pokeysMotorNo = SELDENO_ReadValues.priratorMotorChannelEnum.ThrottleLever2;
                     pokeysSetup.pokeysPWMPin = 4;
                     pokeysSetup.pokeysDirectionPin = 23;
                     pokeysSetup.pokeysEnablePin = 29;
@@ -221,7 +221,7 @@ namespace JalsaTor
                     break;
 
                 case MotorTypes.stabTrimWheelsMotor:
-                    pokeysSetup.pokeysMotorNo = 2;
+                    pokeysSetup.pokeysMotorNo = SELDENO_ReadValues.priratorMotorChannelEnum.StabTrimWheels;
                     pokeysSetup.pokeysPWMPin = 2;
                     pokeysSetup.pokeysDirectionPin = 27;
                     pokeysSetup.pokeysEnablePin = 28;

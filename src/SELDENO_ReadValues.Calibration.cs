@@ -40,7 +40,7 @@ namespace JalsaTor
             bool readyToCheckMinVelocity = false;
             bool readyToCheckMaxVelocity = false;
 
-            bool dt2Pad2TimerEnaged = false;
+            bool velocityStepsDone = false;
 
             DC_motorController.MotorDirection stopState = DC_motorController.MotorDirection.Stop;
 
@@ -131,7 +131,7 @@ namespace JalsaTor
                                 readyToCheckMinSpeed = false;
                                 readyToCheckMinVelocity = false;
                                 readyToCheckMaxVelocity = false;
-                                dt2Pad2TimerEnaged = false;
+                                velocityStepsDone = false;
                                 oldPosn = 0;
                                 timeout = 0;
                                 calibrationTimer.Reset();
@@ -595,21 +595,21 @@ namespace JalsaTor
                                                     // it by one. dcMotorCalibratedSpeed is always at
                                                     // least 6 here, so the unsigned subtraction cannot
                                                     // wrap.
-                                                    if (brushTimer.ElapsedMilliseconds > 500 * (dcMotorCalibratedSpeed - 5) && !dt2Pad2TimerEnaged) // again should be from telemetry..
+                                                    if (brushTimer.ElapsedMilliseconds > 500 * (dcMotorCalibratedSpeed - 5) && !velocityStepsDone) // again should be from telemetry..
                                                     {
                                                         Throttle1Lever.CalibratedMotorVelocitys(true, dcMotorCalibratedSpeed, Throttle1Lever.MeasuredMotorVelocity);
                                                         Console.WriteLine("Throttle 1 velocity: " + Throttle1Lever.CalibratedMotorVelocitys(false, dcMotorCalibratedSpeed, Throttle1Lever.MeasuredMotorVelocity).ToString() + " at " + dcMotorCalibratedSpeed.ToString());
                                                         File_io.WriteToLogFile("Throttle 1 velocity: " + Throttle1Lever.CalibratedMotorVelocitys(false, dcMotorCalibratedSpeed, Throttle1Lever.MeasuredMotorVelocity).ToString() + " at " + dcMotorCalibratedSpeed.ToString());
 
                                                         // The steps stop once the speed passes 34. The brush
-                                                        // timer is then reset and dt2Pad2TimerEnaged blocks
+                                                        // timer is then reset and velocityStepsDone blocks
                                                         // further steps, so the lever keeps driving forward
                                                         // at 35 until it stalls. The flag is cleared only in
                                                         // Off.
                                                         if (++dcMotorCalibratedSpeed > (10 + 24)) // should be set from telemetry in the device...
                                                         {
                                                             brushTimer.Reset();
-                                                            dt2Pad2TimerEnaged = true;
+                                                            velocityStepsDone = true;
                                                         }
                                                         // Restarting the timer after each speed step also
                                                         // restarts the 1500 ms stall wait, so a lever that
@@ -895,7 +895,7 @@ namespace JalsaTor
             Globals._seldenoCalibrated = true;
             // Init resets the error code to OK. Any lever error, the timeout or a cancellation
             // forces calibration again on the next start.
-            if ((int)Globals.calibrationErrorCode == 0 && !e.Cancel)
+            if (Globals.calibrationErrorCode == Globals.CalibartionErrorCodesEnum.OK && !e.Cancel)
             {
                 Globals.throttleMustBeCalibrated = false;
                 File_io.WriteToLogFile("Calibration done => " + Globals.throttleMustBeCalibrated.ToString());
