@@ -1130,7 +1130,7 @@ namespace JalsaTor
                 Globals.parkingBrakeSet = Convert.ToBoolean(tmpparkingBrakeState);
                 // The raw ground speed is fixed-point with 16 fractional bits, so dividing by
                 // 65536 keeps the whole part. For example, 655360 becomes 10.
-                Globals.aircraftGroundspeed = (Int32)(aircraftGroundspeed / 65536);
+                Globals.aircraftGroundspeed = aircraftGroundspeed / 65536;
                 // With ProSim737 the autothrottle state from the TCP feed overrides anything
                 // decoded from FSUIPC above.
                 if (Globals.AvionicsType == Globals.AvionicsTypeEnum.ProSim737)
@@ -1914,11 +1914,11 @@ namespace JalsaTor
                         // consecutive commands are spaced on the ProSim side.
                         if (tmpElement.Contains("Pushed") || tmpElement.Contains("Off"))
                         {
-                            System.Threading.Thread.Sleep((int)100);
+                            System.Threading.Thread.Sleep(100);
                         }
                         else
                         {
-                            System.Threading.Thread.Sleep((int)30);
+                            System.Threading.Thread.Sleep(30);
                         }
 
                         if (tcpStream.CanWrite)
@@ -3209,7 +3209,7 @@ namespace JalsaTor
                         tmpRet = writeTCP_ValuesFromTqTo_proSim(stream);
                         if (!tmpRet)
                         {
-                            System.Threading.Thread.Sleep((int)(20));
+                            System.Threading.Thread.Sleep(20);
                         }
                     }
                     client.Close();
@@ -3219,7 +3219,7 @@ namespace JalsaTor
                 {
                     Console.WriteLine("Exception: {0}", ex);
                     Globals.proSim737_TCP_InterfaceActive = false;
-                    System.Threading.Thread.Sleep((int)1000);
+                    System.Threading.Thread.Sleep(1000);
                     proSim737TCP_Listener();
                 }
 
