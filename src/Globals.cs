@@ -156,7 +156,6 @@ namespace JalsaTor
         public static readonly object _fileReadWriteSyncLock = new object();
         public static readonly object _cyrirexUDP_InterfaceReadSyncLock = new object();
         public static readonly object _cyrirexUDP_InterfaceWriteSyncLock = new object();
-        public static readonly object _amstUDP_InterfaceWriteSyncLock = _cyrirexUDP_InterfaceWriteSyncLock;   // one lock for the one datagram to the flight deck
         public static readonly object _tqNG_UDP_InterfaceWriteSyncLock = new object();
         public static readonly object _tqNG_UDP_InterfaceReadSyncLock = new object();
 
@@ -276,7 +275,6 @@ namespace JalsaTor
         public static bool _throttleOverrideCmd;
         public static bool FSUIPC_InterfaceActive;
         public static bool cyrirexUDP_InterfaceActive;
-        public static bool amstUDP_InterfaceActive { get { return cyrirexUDP_InterfaceActive; } }   // AMST is the older name of CYRIREX
         public static bool tqNG_UDP_InterfaceActive;
         public static bool proSim737_TCP_InterfaceActive;
         public static bool SimconnectConnected;

@@ -301,7 +301,7 @@ namespace JalsaTor
         #region Datagrams
 
         /// <summary>
-        /// TQ to flight deck, 42 bytes; writeAMST_TQ2FlightdeckUDP_Datagram writes the fields at
+        /// TQ to flight deck, 42 bytes; writeCYRIREX_TQ2FlightdeckUDP_Datagram writes the fields at
         /// these offsets.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -391,9 +391,6 @@ namespace JalsaTor
             Globals.proSimWriteQueue.Enqueue(proSimLine + "\r\n");
         }
 
-        // The flight deck interface kept both names; its datagram is written by the AMST writer.
-        static void writeCYRIREX_TQ2FlightdeckUDP_Datagram() => writeAMST_TQ2FlightdeckUDP_Datagram();
-
         /// <summary>
         /// Sends udpTxDatagramToTQ framed as TQ_NG_UDP_Listener reads its datagrams: 0xDCBA,
         /// header, payload, 0xABCD. The serial byte echoes the one the unit last sent.
@@ -430,7 +427,7 @@ namespace JalsaTor
 
                 Array.Copy(BitConverter.GetBytes(udpTxDatagramToTQ.udpTxChecksumDataFoot), 0, tqNG_UDP_Datagram, footOffset, 2);
             }
-            // As with the AMST writer, the send is outside the lock and a failure is only logged.
+            // As with the flight deck writer, the send is outside the lock and a failure is only logged.
             try
             {
                 udpTqNgSender.Send(tqNG_UDP_Datagram, tqNG_UDP_Datagram.Length);

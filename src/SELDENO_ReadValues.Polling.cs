@@ -794,7 +794,7 @@ namespace JalsaTor
                         else // AMST TQ not active, so my own interface can still send updetes
                         {
                             // Send UDP Values to the AMST virtual device if configured and active
-                            if (Globals.amstUDP_InterfaceActive)
+                            if (Globals.cyrirexUDP_InterfaceActive)
                             {
                                 // ethernet AMST interface to 1026:TQ
                                 UDP_AMSTInterfaceSendTimer.Enabled = true;

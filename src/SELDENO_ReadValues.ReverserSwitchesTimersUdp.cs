@@ -35,17 +35,17 @@ namespace JalsaTor
             {
 
                 case AvionicsTypeEnum.None:
-                    if (amstUDP_InterfaceActive)
+                    if (cyrirexUDP_InterfaceActive)
                     {
                         if (hornCutoutPushed)
                         {
-                            lock (_amstUDP_InterfaceWriteSyncLock)
+                            lock (_cyrirexUDP_InterfaceWriteSyncLock)
                             {
                                 // The flag is set under the write lock because the periodic sender
                                 // serializes the same structure.
                                 udpDatagramToFlightdeck.HornCutoutCommand = true;
                             }
-                            writeAMST_TQ2FlightdeckUDP_Datagram();
+                            writeCYRIREX_TQ2FlightdeckUDP_Datagram();
                         }
                         else
                         {
@@ -53,11 +53,11 @@ namespace JalsaTor
                             // so a short press still stays set across at least one periodic
                             // datagram to the flight deck. This sleep blocks the calling thread.
                             System.Threading.Thread.Sleep(1000);
-                            lock (_amstUDP_InterfaceWriteSyncLock)
+                            lock (_cyrirexUDP_InterfaceWriteSyncLock)
                             {
                                 udpDatagramToFlightdeck.HornCutoutCommand = false;
                             }
-                            writeAMST_TQ2FlightdeckUDP_Datagram();
+                            writeCYRIREX_TQ2FlightdeckUDP_Datagram();
                         }
                     }
                     else
@@ -239,7 +239,7 @@ namespace JalsaTor
             switch (AvionicsType)
             {
                 case AvionicsTypeEnum.None:
-                    if (!amstUDP_InterfaceActive)
+                    if (!cyrirexUDP_InterfaceActive)
                     {
                         switch (AddOnType)
                         {
@@ -395,7 +395,7 @@ namespace JalsaTor
             switch (AvionicsType)
             {
                 case AvionicsTypeEnum.None:
-                    if (!amstUDP_InterfaceActive)
+                    if (!cyrirexUDP_InterfaceActive)
                     {
                         switch (AddOnType)
                         {
@@ -624,15 +624,15 @@ namespace JalsaTor
 
         public void udpAMST_SendTimerTick()
         {
-            writeAMST_TQ2FlightdeckUDP_Datagram();
+            writeCYRIREX_TQ2FlightdeckUDP_Datagram();
         }
 
 
-        private static void writeAMST_TQ2FlightdeckUDP_Datagram()
+        private static void writeCYRIREX_TQ2FlightdeckUDP_Datagram()
         {
             byte[] tqUDP_Datagram = new byte[42];
 
-            lock (_amstUDP_InterfaceWriteSyncLock)
+            lock (_cyrirexUDP_InterfaceWriteSyncLock)
             {
                 udpDatagramToFlightdeck.LengthOfMessage = 42;
                 // The datagram is a fixed 42-byte little-endian layout: length at 0, type at 2,

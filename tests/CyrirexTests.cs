@@ -187,7 +187,7 @@ namespace JalsaTor.Tests
 
                     // The poll loop's Run state sets the timer from the link flag on each 40 ms pass.
                     for (Stopwatch run = Stopwatch.StartNew(); run.ElapsedMilliseconds < 1200; Thread.Sleep(40))
-                        timer.Enabled = Globals.amstUDP_InterfaceActive;
+                        timer.Enabled = Globals.cyrirexUDP_InterfaceActive;
                     byte[] third = flightDeck.Receive(ref from);
                     byte[] fourth = flightDeck.Receive(ref from);
                     Assert.Equal(BitConverter.ToUInt32(second, 6) + 1, BitConverter.ToUInt32(third, 6));
