@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Text.RegularExpressions;
 using System.Collections.Specialized;
 
 
@@ -24,12 +23,6 @@ namespace JalsaTor
 			
 			// Created before anything else so later lookups never meet a null dictionary.
 			Parameters = new StringDictionary();
-			// handling for Parameters out of project properties
-			var Spliter = new Regex(@"^-{1,2}|^/|=|:",
-			RegexOptions.IgnoreCase | RegexOptions.Compiled);
-
-			var Remover = new Regex(@"^['""]?(.*?)['""]?$",
-			   RegexOptions.IgnoreCase | RegexOptions.Compiled);
 			Application.EnableVisualStyles();
 			string[] Para = Environment.GetCommandLineArgs();
 			// Must run before the first window is created; Windows Forms throws if it is called
